@@ -1,0 +1,97 @@
+using System;
+[System.Serializable]
+public class GeoBroScript : UnityEngine.MonoBehaviour
+{
+  public UnityEngine.GameObject monkeyObject;
+  
+  public UnityEngine.AudioClip bro;
+  
+  public int C1L2R3;
+  
+  public UnityEngine.GameObject monkeyRoot;
+  
+  public UnityEngine.GameObject snakeObject;
+  public virtual void Start()
+  {
+    this.monkeyRoot = UnityEngine.GameObject.Find("PingDong/Root");
+    this.audio.clip = this.bro;
+    this.monkeyObject = UnityEngine.GameObject.Find("CameraHolder");
+  }
+  
+  public virtual void FixedUpdate()
+  {
+    if(FallingMonkey.level == 5)
+    {
+      UnityEngine.GameObject snakePrefab = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.snakeObject, ((UnityEngine.Component)(this)).gameObject.transform.position, ((UnityEngine.Component)(this)).gameObject.transform.rotation)));
+      NewSnakeScript snakeScript = ((NewSnakeScript)(snakePrefab.GetComponent(typeof(NewSnakeScript))));
+      snakeScript.camHolder = this.monkeyObject;
+      snakeScript.C1L2R3 = this.C1L2R3;
+      snakeScript.audio.mute = StatHolderScript.soundoff;
+      UnityEngine.Object.Destroy(((UnityEngine.Component)(this)).gameObject);
+    } 
+    if((UnityEngine.Vector3.Distance(((UnityEngine.Component)(this)).transform.position, ((UnityEngine.Component)(UnityEngine.Camera.main)).transform.position) > 30))
+    {
+      if(this.C1L2R3 == 1)
+      {
+        float qwer = (UnityEngine.Random.Range(-5, 5) + this.monkeyRoot.transform.position.x);
+        UnityEngine.Vector3 ghjk = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        ghjk.x = qwer;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = ghjk;
+        float rtyu = (this.monkeyRoot.transform.position.y - UnityEngine.Random.Range(8, 25));
+        UnityEngine.Vector3 fghj = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        fghj.y = rtyu;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = fghj;
+        float tyui = -30.6F;
+        UnityEngine.Vector3 ghjk2 = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        ghjk2.z = tyui;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = ghjk2;
+      } 
+      if(this.C1L2R3 == 2)
+      {
+        float qwer = (UnityEngine.Random.Range(-20, -10) + this.monkeyRoot.transform.position.x);
+        UnityEngine.Vector3 ghjk = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        ghjk.x = qwer;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = ghjk;
+        float rtyu = (this.monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15));
+        UnityEngine.Vector3 fghj = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        fghj.y = rtyu;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = fghj;
+        float tyui = -30.6F;
+        UnityEngine.Vector3 ghjk2 = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        ghjk2.z = tyui;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = ghjk2;
+      } 
+      if(this.C1L2R3 == 3)
+      {
+        float qwer = (UnityEngine.Random.Range(10, 20) + this.monkeyRoot.transform.position.x);
+        UnityEngine.Vector3 ghjk = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        ghjk.x = qwer;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = ghjk;
+        float rtyu = (this.monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15));
+        UnityEngine.Vector3 fghj = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        fghj.y = rtyu;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = fghj;
+        float tyui = -30.6F;
+        UnityEngine.Vector3 ghjk2 = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        ghjk2.z = tyui;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = ghjk2;
+      } 
+    } 
+  }
+  
+  public virtual void OnCollisionEnter(UnityEngine.Collision collision)
+  {
+    if(((UnityEngine.Component)(collision.transform)).tag == "Monkey")
+    {
+      this.monkeyObject.SendMessage("MinusLife", 5);
+      this.audio.mute = StatHolderScript.soundoff;
+      this.audio.PlayOneShot(this.bro);
+    } 
+  }
+  
+  public virtual void OnDestroy()
+  {}
+  
+  public virtual void Main()
+  {}
+}

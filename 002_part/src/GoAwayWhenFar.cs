@@ -1,0 +1,21 @@
+using System;
+[System.Serializable]
+public class GoAwayWhenFar : UnityEngine.MonoBehaviour
+{
+  public int distance;
+
+  public GoAwayWhenFar() => this.distance = 30;
+  public virtual void Start()
+  {}
+  
+  public virtual void FixedUpdate()
+  {
+    if((UnityEngine.Vector3.Distance(((UnityEngine.Component)(this)).transform.position, ((UnityEngine.Component)(UnityEngine.Camera.main)).transform.position) > this.distance))
+    {
+      UnityEngine.Object.Destroy(((UnityEngine.Component)(this)).gameObject);
+    } 
+  }
+  
+  public virtual void Main()
+  {}
+}

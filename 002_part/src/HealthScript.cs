@@ -1,0 +1,106 @@
+using System;
+[System.Serializable]
+public class HealthScript : UnityEngine.MonoBehaviour
+{
+  public UnityEngine.GameObject monkeyObject;
+  
+  public UnityEngine.GameObject particleObject;
+  
+  public UnityEngine.AudioClip chomp;
+  
+  public int C1L2R3;
+  
+  public UnityEngine.GameObject monkeyRoot;
+
+  public virtual void Start() => this.monkeyRoot = UnityEngine.GameObject.Find("PingDong/Root");
+  public virtual void FixedUpdate()
+  {
+    if((UnityEngine.Vector3.Distance(((UnityEngine.Component)(this)).transform.position, ((UnityEngine.Component)(UnityEngine.Camera.main)).transform.position) > 30))
+    {
+      if(this.C1L2R3 == 1)
+      {
+        float qwer = (UnityEngine.Random.Range(-5, 5) + this.monkeyRoot.transform.position.x);
+        UnityEngine.Vector3 ghjk = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        ghjk.x = qwer;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = ghjk;
+        float rtyu = (this.monkeyRoot.transform.position.y - UnityEngine.Random.Range(8, 25));
+        UnityEngine.Vector3 fghj = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        fghj.y = rtyu;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = fghj;
+      } 
+      if(this.C1L2R3 == 2)
+      {
+        float qwer = (UnityEngine.Random.Range(-20, -10) + this.monkeyRoot.transform.position.x);
+        UnityEngine.Vector3 ghjk = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        ghjk.x = qwer;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = ghjk;
+        float rtyu = (this.monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15));
+        UnityEngine.Vector3 fghj = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        fghj.y = rtyu;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = fghj;
+      } 
+      if(this.C1L2R3 == 3)
+      {
+        float qwer = (UnityEngine.Random.Range(10, 20) + this.monkeyRoot.transform.position.x);
+        UnityEngine.Vector3 ghjk = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        ghjk.x = qwer;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = ghjk;
+        float rtyu = (this.monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15));
+        UnityEngine.Vector3 fghj = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        fghj.y = rtyu;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = fghj;
+      } 
+    } 
+  }
+  
+  public virtual void OnCollisionEnter(UnityEngine.Collision collision)
+  {
+    if(((UnityEngine.Component)(collision.transform)).tag == "Monkey")
+    {
+      this.monkeyObject.SendMessage("AddHealth");
+      UnityEngine.GameObject particlePrefab = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.particleObject, ((UnityEngine.Component)(this)).transform.position, ((UnityEngine.Component)(this)).transform.rotation)));
+      UnityEngine.Object.Destroy(particlePrefab, 0.5F);
+      if(this.C1L2R3 == 1)
+      {
+        float qwer = (UnityEngine.Random.Range(-5, 5) + this.monkeyRoot.transform.position.x);
+        UnityEngine.Vector3 ghjk = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        ghjk.x = qwer;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = ghjk;
+        float rtyu = (this.monkeyRoot.transform.position.y - UnityEngine.Random.Range(8, 25));
+        UnityEngine.Vector3 fghj = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        fghj.y = rtyu;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = fghj;
+      } 
+      if(this.C1L2R3 == 2)
+      {
+        float qwer = (UnityEngine.Random.Range(-20, -10) + this.monkeyRoot.transform.position.x);
+        UnityEngine.Vector3 ghjk = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        ghjk.x = qwer;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = ghjk;
+        float rtyu = (this.monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15));
+        UnityEngine.Vector3 fghj = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        fghj.y = rtyu;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = fghj;
+      } 
+      if(this.C1L2R3 == 3)
+      {
+        float qwer = (UnityEngine.Random.Range(10, 20) + this.monkeyRoot.transform.position.x);
+        UnityEngine.Vector3 ghjk = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        ghjk.x = qwer;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = ghjk;
+        float rtyu = (this.monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15));
+        UnityEngine.Vector3 fghj = ((UnityEngine.Component)(this)).gameObject.transform.position;
+        fghj.y = rtyu;
+        ((UnityEngine.Component)(this)).gameObject.transform.position = fghj;
+      } 
+      this.audio.mute = StatHolderScript.soundoff;
+      this.audio.PlayOneShot(this.chomp);
+    } 
+  }
+  
+  public virtual void OnDestroy()
+  {}
+  
+  public virtual void Main()
+  {}
+}

@@ -1,0 +1,21 @@
+using System;
+[System.Serializable]
+public class LastVortexScript : UnityEngine.MonoBehaviour
+{
+  public virtual void OnCollisionEnter(UnityEngine.Collision collision)
+  {
+    if(((UnityEngine.Component)(collision.transform)).tag == "Monkey")
+    {
+      UnityEngine.Application.LoadLevel(3);
+    } 
+  }
+  
+  public virtual void Start()
+  {}
+  
+  public virtual void Update()
+  {}
+  
+  public virtual void Main()
+  {}
+}
