@@ -6,7 +6,7 @@ public class TimedRemovalTests
 	[Fact]
 	public void DestroySelfRemovesItsObjectAfterThirtyFrames()
 	{
-		Player.Reset();
+		Game.Fresh();
 		var spark = new GameObject("Spark");
 		spark.AddComponent<DestroySelf>();
 		Player.Step(30);
