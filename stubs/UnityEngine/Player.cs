@@ -18,6 +18,7 @@ namespace UnityEngine
 		static readonly List<(Object obj, float due)> destroys = new List<(Object, float)>();
 		static readonly List<Routine> routines = new List<Routine>();
 		static bool mouseWasDown;
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		// The scene's objects in order, for a host that looks them over.
 		public static IEnumerable<GameObject> Objects => objects.Where(o => !o.gone);
@@ -123,10 +124,13 @@ namespace UnityEngine
 		// parameter, else without. Returns whether a method of that name was found.
 		internal static bool Call(MonoBehaviour b, string message, object value = null, bool given = false)
 		{
-			MethodInfo method = null;
-			for (Type t = b.GetType(); method == null && t != null; t = t.BaseType)
-				method = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-					.FirstOrDefault(m => m.Name == message && m.GetParameters().Length <= 1);
+			if (!methods.TryGetValue((b.GetType(), message), out MethodInfo method))
+			{
+				for (Type t = b.GetType(); method == null && t != null; t = t.BaseType)
+					method = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+						.FirstOrDefault(m => m.Name == message && m.GetParameters().Length <= 1);
+				methods[(b.GetType(), message)] = method;
+			}
 			if (method == null) return false;
 			if (b.IsGone) return true;
 			try
