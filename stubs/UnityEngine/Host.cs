@@ -110,7 +110,8 @@ namespace UnityEngine
 		public static readonly List<AudioClip> played = new List<AudioClip>();
 		public AudioClip clip;
 		public bool mute;
-		public float volume = 1;
+		float level = 1;
+		public float volume { get => level; set => level = Mathf.Clamp01(value); }
 		public bool isPlaying { get; private set; }
 		public void Play()
 		{

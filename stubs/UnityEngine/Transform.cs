@@ -58,6 +58,9 @@ namespace UnityEngine
 			if (worldPosition != position) forward = worldPosition - position;
 		}
 
+		// A copy made by Instantiate is placed by SetLocal and its parent's copy, not field by field.
+		internal override void CopyFieldsFrom(Component original, Dictionary<Object, Object> map) { }
+
 		internal void SetLocal(Transform source, Transform newParent)
 		{
 			localPos = source.localPos;
