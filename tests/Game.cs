@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -5,15 +7,18 @@ using UnityEngine;
 // with Random seeded so that a run repeats.
 public static class Game
 {
+	// The statics as the scripts start them, read before any test runs a script (the runtime
+	// does not run a type's initializer again, so they are put back from here).
+	static readonly List<(FieldInfo field, object value)> initial = typeof(FallingMonkey).Assembly.GetTypes()
+		.Where(type => !type.ContainsGenericParameters)
+		.SelectMany(type => type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+		.Where(field => !field.IsLiteral && !field.IsInitOnly)
+		.Select(field => (field, field.GetValue(null))).ToList();
+
 	public static void Fresh()
 	{
 		Player.Reset();
-		foreach (var type in typeof(FallingMonkey).Assembly.GetTypes())
-		{
-			foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!field.IsLiteral && !field.IsInitOnly) field.SetValue(null, null);
-			type.TypeInitializer?.Invoke(null, null);
-		}
+		foreach (var (field, value) in initial) field.SetValue(null, value);
 		Random.seed = 1;
 		Player.LoadScene = Scenes.Load;
 	}
