@@ -194,9 +194,7 @@ public class BubbleInitiation : MonoBehaviour {
 				else if(level == 6)
 				{
 					GameObject rockCave = (GameObject)Instantiate(rockObject, this.gameObject.transform.position, this.gameObject.transform.rotation);
-					// Level 6 reuses the rock prefab but reads BombScript from it, unlike level
-					// 5's FireballBombScript.
-					BombScript currentRockCave = (BombScript)rockCave.GetComponent(typeof(BombScript));
+					FireballBombScript currentRockCave = (FireballBombScript)rockCave.GetComponent(typeof(FireballBombScript));
 					currentRockCave.monkeyObject = monkeyObject;
 					currentRockCave.C1L2R3 = C1L2R3;
 					((AudioSource)currentRockCave.audio).mute = StatHolderScript.soundoff;
