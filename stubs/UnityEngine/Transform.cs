@@ -69,7 +69,5 @@ namespace UnityEngine
 			parentTransform = newParent;
 			newParent?.children.Add(this);
 		}
-		// A copy's place, parent and children are set by SetLocal and Instantiate, not copied.
-		internal override void CopyFieldsFrom(Component original, Dictionary<Object, Object> map) { }
 	}
 }
