@@ -52,7 +52,10 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
 			drawn.Add(text);
-			return click.HasValue && position.Contains(click.Value);
+			// The first button that takes the click uses it up, as Unity's GUI uses the event.
+			if (!click.HasValue || !position.Contains(click.Value)) return false;
+			click = null;
+			return true;
 		}
 		public static bool Button(Rect position, Texture image, GUIStyle style) => Button(position, image?.name, style);
 		public static string TextField(Rect position, string text) => TextField(position, text, null);
