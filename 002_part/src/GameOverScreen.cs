@@ -35,13 +35,13 @@ public class GameOverScreen : MonoBehaviour {
 		// The score is feet times coins, so zero coins always gives a score of zero, e.g. 500 feet
 		// and 12 coins gives 6000.
 		totalScore = StatHolderScript.totalFeet * StatHolderScript.totalCoins;
-		// Without a touch the ray stays at its default, so a mouse click alone casts from the
-		// world origin, not from the cursor.
 		Ray ray=new Ray();
 		if(Input.touchCount>0)
 			ray = Camera.main.ScreenPointToRay( Input.GetTouch(0).position );
 		if (Input.GetKey(KeyCode.Mouse0) || Input.touchCount>0)
 		{
+			if (Input.GetKey(KeyCode.Mouse0))
+				ray = Camera.main.ScreenPointToRay( Input.mousePosition );
 			RaycastHit hit = new RaycastHit();
 			if(Physics.Raycast(ray, out hit, 100) 
 			   && !ReferenceEquals(hit, null) 
