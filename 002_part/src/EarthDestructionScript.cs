@@ -139,6 +139,7 @@ public class EarthDestructionScript : MonoBehaviour
     StatHolderScript.fiveMinuteCounter = 0;
 
     holderOfTheStats = GameObject.Find ("StatHolder");
+    StartCoroutine(getScores());
   }
 
   // Called every fixed framerate frame

@@ -99,6 +99,7 @@ public class GameOverScreenWelvavel : UnityEngine.MonoBehaviour
     StatHolderScript.gameOn = false;
     StatHolderScript.fiveMinuteCounter = 0;
     this.holderOfTheStats = UnityEngine.GameObject.Find("StatHolder");
+    this.StartCoroutine_Auto(this.getScores());
   }
   
   public virtual void FixedUpdate()
