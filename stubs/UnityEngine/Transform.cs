@@ -58,6 +58,9 @@ namespace UnityEngine
 			if (worldPosition != position) forward = worldPosition - position;
 		}
 
+		// A copy's place, parent and children are set by CopyTree and Instantiate, not copied.
+		internal override void CopyFieldsFrom(Component original, Dictionary<Object, Object> map) { }
+
 		internal void SetLocal(Transform source, Transform newParent)
 		{
 			localPos = source.localPos;
