@@ -30,6 +30,8 @@ public class MonkeyHealthTests
 		Player.Step();
 		monkey = Falling.Monkey;
 		Assert.Equal((2, 100, -500), (FallingMonkey.level, monkey.monkeyLife, (int)Falling.Root.position.y));
+		// The offset is level 2's own (44), then scrolls on by 0.1 a frame.
+		Assert.Equal(44.1f, monkey.levelOffset, 3);
 		Assert.Equal("2", GUI.drawn[4]);
 		Assert.Equal(1, Falling.Played("lifeMushroom"));
 		Player.Step(100);
