@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -5,15 +7,18 @@ using UnityEngine;
 // with Random seeded so that a run repeats.
 public static class Game
 {
+	// The statics' initial values, read once (reading runs the type initializers, which the
+	// runtime will not run a second time).
+	static List<(FieldInfo field, object value)> initial;
+
 	public static void Fresh()
 	{
 		Player.Reset();
-		foreach (var type in typeof(FallingMonkey).Assembly.GetTypes())
-		{
-			foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!field.IsLiteral && !field.IsInitOnly) field.SetValue(null, null);
-			type.TypeInitializer?.Invoke(null, null);
-		}
+		initial ??= typeof(FallingMonkey).Assembly.GetTypes()
+			.SelectMany(type => type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			.Where(field => !field.IsLiteral && !field.IsInitOnly && !field.DeclaringType.ContainsGenericParameters)
+			.Select(field => (field, field.GetValue(null))).ToList();
+		foreach (var (field, value) in initial) field.SetValue(null, value);
 		Random.seed = 1;
 		Player.LoadScene = Scenes.Load;
 	}
