@@ -58,6 +58,10 @@ namespace UnityEngine
 			if (worldPosition != position) forward = worldPosition - position;
 		}
 
+		// Instantiate places the copy (SetLocal, then the given position): the copy keeps its own
+		// place, parent and children rather than taking the original's fields.
+		internal override void CopyFieldsFrom(Component original, Dictionary<Object, Object> map) { }
+
 		internal void SetLocal(Transform source, Transform newParent)
 		{
 			localPos = source.localPos;
