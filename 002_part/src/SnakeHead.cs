@@ -43,7 +43,7 @@ public class SnakeHead : MonoBehaviour {
 		
 	}
 	
-	public void OnCollision(Collision collision) {
+	public void OnCollisionEnter(Collision collision) {
 			if(collision.transform.tag == "SnakeContainer")
 				gameObject.transform.Rotate(new Vector3(0,Random.Range(130,230),0));
 		
