@@ -13,7 +13,11 @@ public static partial class Scenes
 		var holder = Make("CoreScriptHolder", Vector3.zero);
 		var runner = Make("PingDong", new Vector3(0, 27.06437f, 0), null, "Monkey");
 		runner.AddComponent<CharacterController>();
+		runner.AddComponent<Animation>();
+		runner.AddComponent<AudioSource>();
 		var devil = Make("ZyngaDevil", new Vector3(0, 30, -64));
+		devil.AddComponent<Animation>();
+		devil.AddComponent<AudioSource>();
 		var head = Make("Head", new Vector3(0, 42, -64), devil.transform);
 		head.AddComponent<SphereCollider>().radius = 3;
 		head.AddComponent<Animation>();
@@ -27,6 +31,7 @@ public static partial class Scenes
 		marker.theRock = rock.gameObject;
 		var snake = Body<SkeletonSnakeScript>("SkeletonSnake", "BoneSnake");
 		snake.pingDong = snake.swoopTarget = runner;
+		snake.gameObject.AddComponent<Animation>();
 
 		var level = Add<CoreLevelScript>(holder);
 		level.tubeCliff = cliff;
@@ -115,7 +120,7 @@ public static partial class Scenes
 		// The snake head wanders in the core sphere, with the container just ahead of it.
 		var core = Make("CoreSphere", new Vector3(0, -100, 0), null, "CoreSphere");
 		core.AddComponent<SphereCollider>().radius = 4;
-		Make("SnakeContainer", new Vector3(0, -100, 3), null, "SnakeContainer").AddComponent<SphereCollider>();
+		Make("SnakeContainer", new Vector3(0, -100, 3.1f), null, "SnakeContainer").AddComponent<SphereCollider>();
 		var snakeHead = Make("SnakeHead", new Vector3(0, -100, 0));
 		snakeHead.AddComponent<SphereCollider>();
 		snakeHead.AddComponent<Rigidbody>().useGravity = false;
@@ -126,18 +131,13 @@ public static partial class Scenes
 		var pan = Make("LavaPan", new Vector3(0, -40, 0));
 		pan.AddComponent<Renderer>();
 		Add<CorePanScript>(pan);
-
-		runner.AddComponent<Animation>();
-		runner.AddComponent<AudioSource>();
-		devil.AddComponent<Animation>();
-		devil.AddComponent<AudioSource>();
 	}
 
 	// A blank effect template.
 	static GameObject Effect(string name) => Player.Prefab(new GameObject(name));
 
-	// A template of a body with behaviour T: a collider, a rigidbody (gravity only when asked),
-	// a sound source and animation, tagged.
+	// A template of a body with behaviour T: a collider, a rigidbody (gravity only when asked)
+	// and a sound source, tagged.
 	static T Body<T>(string name, string tag, bool gravity = false) where T : Component
 	{
 		T made = Prefab<T>(name);
@@ -145,7 +145,6 @@ public static partial class Scenes
 		made.gameObject.AddComponent<SphereCollider>();
 		made.gameObject.AddComponent<Rigidbody>().useGravity = gravity;
 		made.gameObject.AddComponent<AudioSource>();
-		made.gameObject.AddComponent<Animation>();
 		return made;
 	}
 

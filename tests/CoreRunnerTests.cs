@@ -122,4 +122,50 @@ public class CoreRunnerTests
 		Assert.InRange(snakes[1] - snakes[0], 450, 900);
 		Assert.Empty(Player.errors);
 	}
+
+	static readonly string[] pickups = { "Fireball", "Coin", "Banana", "LifeObject" };
+
+	// What the spawner put on the cliff and at which step, the cliff turning from step 300.
+	static List<(int step, string name)> Spawns(int steps)
+	{
+		var seen = new List<(int, string)>();
+		var known = new HashSet<GameObject>();
+		Vector3 spawner = GameObject.Find("Spawner").transform.position;
+		for (int step = 1; step <= steps; step++)
+		{
+			if (step == 300) Input.held.Add(KeyCode.RightArrow);
+			Player.Step();
+			foreach (var made in Player.Objects.Where(o => pickups.Contains(o.name) && known.Add(o)).ToList())
+			{
+				Assert.Equal(Core.Cliff.transform, made.transform.parent);
+				Assert.True(Vector3.Distance(spawner, made.transform.position) < 0.05f);
+				seen.Add((step, made.name));
+			}
+		}
+		return seen;
+	}
+
+	[Fact]
+	public void SpawnerPutsAPickupOnTheCliffAfter200StepsWhileItTurnsThenEvery15To89Steps()
+	{
+		Game.Load(4);
+		var spawns = Spawns(1000);
+		Assert.Equal(300, spawns[0].step);
+		Assert.All(spawns.Skip(1).Select((s, i) => s.step - spawns[i].step), gap => Assert.InRange(gap, 16, 90));
+		Assert.Equal(new[] { "Banana", "Coin", "Fireball" }, spawns.Select(s => s.name).Distinct().OrderBy(n => n));
+		Assert.Empty(Player.errors);
+	}
+
+	[Fact]
+	public void SpawnerAddsALifePickupOnlyUnderFourLives()
+	{
+		foreach (int lives in new[] { 3, 4 })
+		{
+			Game.Load(4);
+			StatHolderScript.numberOfLives = lives;
+			Random.seed = 6; // the first spawn draws the 10
+			var spawns = Spawns(300);
+			Assert.Equal(lives < 4 ? new[] { (300, "LifeObject") } : new (int, string)[0], spawns);
+		}
+	}
 }
