@@ -29,6 +29,23 @@ public static class Fall
 	public static GameObject Spawn(GameObject prefab) =>
 		(GameObject)Object.Instantiate(prefab, Root.transform.position + new Vector3(5, -3, 0), Quaternion.identity);
 
+	// What a copy of the prefab, handed the player object and a lane, is two steps after the
+	// level turns to the given one (the copy's first and its successor's first step).
+	public static MonoBehaviour Becomes(GameObject prefab, int level, int lane = 0)
+	{
+		GameObject made = Spawn(prefab);
+		Vector3 at = made.transform.position;
+		MonoBehaviour it = made.GetComponentInChildren<MonoBehaviour>();
+		it.GetType().GetField("C1L2R3").SetValue(it, lane);
+		(it.GetType().GetField("monkeyObject") ?? it.GetType().GetField("camHolder"))?.SetValue(it, GameObject.Find("CameraHolder"));
+		FallingMonkey.level = level;
+		Player.Step(2);
+		GameObject now = Player.Objects.Single(o => o.transform.parent == null && Vector3.Distance(o.transform.position, at) < 0.01f);
+		it = now.GetComponentInChildren<MonoBehaviour>();
+		Object.DestroyImmediate(now);
+		return it;
+	}
+
 	// Puts a thing against the monkey's root (one unit to its right) for a step.
 	public static void Touch(Component thing)
 	{
