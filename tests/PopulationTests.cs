@@ -29,15 +29,21 @@ public static class Fall
 	public static GameObject Spawn(GameObject prefab) =>
 		(GameObject)Object.Instantiate(prefab, Root.transform.position + new Vector3(5, -3, 0), Quaternion.identity);
 
+	// A spawned thing handed its lane and the player object, as BubbleInitiation hands them.
+	public static MonoBehaviour Hand(GameObject made, int lane)
+	{
+		MonoBehaviour it = made.GetComponentInChildren<MonoBehaviour>();
+		it.GetType().GetField("C1L2R3").SetValue(it, lane);
+		(it.GetType().GetField("monkeyObject") ?? it.GetType().GetField("camHolder"))?.SetValue(it, GameObject.Find("CameraHolder"));
+		return it;
+	}
+
 	// What a copy of the prefab, handed the player object and a lane, is two steps after the
 	// level turns to the given one (the copy's first and its successor's first step).
 	public static MonoBehaviour Becomes(GameObject prefab, int level, int lane = 0)
 	{
-		GameObject made = Spawn(prefab);
-		Vector3 at = made.transform.position;
-		MonoBehaviour it = made.GetComponentInChildren<MonoBehaviour>();
-		it.GetType().GetField("C1L2R3").SetValue(it, lane);
-		(it.GetType().GetField("monkeyObject") ?? it.GetType().GetField("camHolder"))?.SetValue(it, GameObject.Find("CameraHolder"));
+		MonoBehaviour it = Hand(Spawn(prefab), lane);
+		Vector3 at = it.transform.position;
 		FallingMonkey.level = level;
 		Player.Step(2);
 		GameObject now = Player.Objects.Single(o => o.transform.parent == null && Vector3.Distance(o.transform.position, at) < 0.01f);
@@ -54,9 +60,9 @@ public static class Fall
 	}
 
 	// The x and y offsets from the root that a lane allows (integer draws, the root moving a little).
-	public static void InLane(int lane, Vector3 at, bool wide = false)
+	public static void InLane(int lane, Vector3 at, bool wide = false, GameObject from = null)
 	{
-		Vector3 d = at - Root.transform.position;
+		Vector3 d = at - (from ?? Root).transform.position;
 		var (x0, x1, y0, y1) = lane == 1 ? (wide ? -10 : -5, wide ? 9 : 4, -24, -8) : lane == 2 ? (-20, -11, -14, 5) : (10, 19, -14, 5);
 		Assert.InRange(d.x, x0 - 0.5f, x1 + 0.5f);
 		Assert.InRange(d.y, y0 - 0.5f, y1 + 0.5f);
