@@ -73,11 +73,11 @@ public class EnemyTests
 		Fall.Level(1);
 		Player.Step(20);
 		GameObject rig = Fall.Spawn(Fall.Bubbles.tikiObject);
-		rig.transform.position += Vector3.down * 5;
 		Transform tiki = rig.GetComponentInChildren<TikimanScript>().transform;
 		var blown = new System.Collections.Generic.List<(int step, SlimeBallScript ball)>();
 		for (int step = 1; blown.Count < 2 && step <= 480; step++)
 		{
+			rig.transform.position = Fall.Root.transform.position + new Vector3(5, -8, 0);
 			Player.Step();
 			blown.AddRange(Fall.All<SlimeBallScript>().Where(s => !blown.Any(x => x.ball == s)).Select(s => (step, s)));
 		}
