@@ -59,7 +59,8 @@ public static class Fall
 		Player.Step();
 	}
 
-	// The x and y offsets from the root that a lane allows (integer draws, the root moving a little).
+	// The x and y offsets from the root (or another part) that a lane allows, integer draws with the
+	// root moving a little; wide: lane 1 of the armor, BombScript and the Tiki man when left behind.
 	public static void InLane(int lane, Vector3 at, bool wide = false, GameObject from = null)
 	{
 		Vector3 d = at - (from ?? Root).transform.position;
