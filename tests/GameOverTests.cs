@@ -4,7 +4,7 @@ using Xunit;
 public class GameOverTests
 {
 	// Scene 2 after a run of 500 feet and 12 coins, one frame played.
-	public static void Build(bool plain = false)
+	static void Build(bool plain = false)
 	{
 		Game.Fresh();
 		StatHolderScript.totalFeet = 500;
