@@ -55,8 +55,7 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Transform transform { get; internal set; }
-		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
+		internal float distance;
 	}
 
 	public static class Physics
@@ -78,7 +77,7 @@ namespace UnityEngine
 				float d = along - (float)Math.Sqrt(c.radius * c.radius - side * side);
 				if (d < 0) d = 0;
 				if (along >= 0 && d <= distance && d < hit.distance)
-					hit = new RaycastHit { transform = c.transform, point = ray.origin + ray.direction * d, distance = d };
+					hit = new RaycastHit { transform = c.transform, distance = d };
 			}
 			return hit.transform != null;
 		}

@@ -15,7 +15,6 @@ namespace UnityEngine
 		internal readonly List<Transform> children = new List<Transform>();
 
 		public Vector3 localPosition { get => localPos; set => localPos = value; }
-		public Quaternion localRotation { get => localRot; set => localRot = value; }
 		public Vector3 position
 		{
 			get => parentTransform == null ? localPos : parentTransform.position + parentTransform.rotation * localPos;
