@@ -133,9 +133,6 @@ public static partial class Scenes
 		Add<CorePanScript>(pan);
 	}
 
-	// A blank effect template.
-	static GameObject Effect(string name) => Player.Prefab(new GameObject(name));
-
 	// A template of a body with behaviour T: a collider, a rigidbody (gravity only when asked)
 	// and a sound source, tagged.
 	static T Body<T>(string name, string tag, bool gravity = false) where T : Component

@@ -58,7 +58,7 @@ public static partial class Scenes
 		Make("BombReplacer", new Vector3(0, -1000, Plane));
 
 		// The level's population and what each thing turns into or leaves behind.
-		GameObject sparkle = Player.Prefab(new GameObject("Sparkle")), explosion = Player.Prefab(new GameObject("Explosion"));
+		GameObject sparkle = Effect("Sparkle"), explosion = Effect("Explosion");
 		var bubbles = Add<BubbleInitiation>(Make("BubbleInitiation", new Vector3(0, 60, Plane)));
 		bubbles.monkeyObject = holder;
 		bubbles.blueBubble = Thing<BlueBallScript>("BlueBall").gameObject;
@@ -78,8 +78,8 @@ public static partial class Scenes
 		var geo = Thing<GeoBroScript>("GeoBro");
 		var snake = Thing<NewSnakeScript>("Snake");
 		snake.gameObject.AddComponent<Animation>();
-		snake.daBones = Player.Prefab(new GameObject("Bones"));
-		snake.poof = Player.Prefab(new GameObject("Poof"));
+		snake.daBones = Effect("Bones");
+		snake.poof = Effect("Poof");
 		var slime = Thing<SlimeBallScript>("SlimeBall");
 		slime.gameObject.AddComponent<Rigidbody>();
 		var tikiRig = Make("TikiRig", Vector3.zero);

@@ -58,6 +58,9 @@ public static partial class Scenes
 		return added;
 	}
 
+	// A blank effect or piece of art that Instantiate copies.
+	public static GameObject Effect(string name) => Player.Prefab(new GameObject(name));
+
 	// The main camera at a position, under a parent when one is given.
 	public static Camera MainCamera(Vector3 position, Transform parent = null) =>
 		Make("Main Camera", position, parent, "MainCamera").AddComponent<Camera>();

@@ -18,10 +18,10 @@ public static partial class Scenes
 		win.theEarth = Make("Earth", Vector3.zero);
 		win.theCracks = Make("Cracks", Vector3.zero);
 		win.ringPlaceHolder = Make("RingPlaceHolder", Vector3.zero);
-		win.boom = Player.Prefab(new GameObject("Boom"));
-		win.miniBoom = Player.Prefab(new GameObject("MiniBoom"));
-		win.ringBlast = Player.Prefab(new GameObject("RingBlast"));
-		win.pingDong = Player.Prefab(new GameObject("PingDong"));
+		win.boom = Effect("Boom");
+		win.miniBoom = Effect("MiniBoom");
+		win.ringBlast = Effect("RingBlast");
+		win.pingDong = Effect("PingDong");
 		win.replay = buttons[0];
 		win.menu = buttons[1];
 		win.facebookbutton = buttons[2];
