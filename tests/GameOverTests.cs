@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -44,6 +45,42 @@ public class GameOverTests
 		Build(plain);
 		Screens.Click(300, 420);
 		Assert.Equal(0, Application.loadedLevel);
+		Assert.Empty(Player.errors);
+	}
+
+	// A core level loaded from a replayed game, played until it would have failed.
+	static void PlayTheCoreLevel()
+	{
+		Screens.Click(100, 420);
+		Assert.Equal(1, Application.loadedLevel);
+		Player.Step();
+		Application.LoadLevel(4);
+		Player.Step();
+		Vector3 turn = Core.Cliff.transform.eulerAngles;
+		Screens.Hold(KeyCode.LeftArrow, 40);
+		Assert.Equal(4, Application.loadedLevel);
+		Assert.Contains("face01", GUI.drawn);
+		Assert.Equal(4, GUI.drawn.Count(d => d == "lifeShroom"));
+		Assert.Equal((3, false), (DevilLivesScript.numberOfLives, CoreDevilScript.dying));
+		Assert.True(Vector3.Distance(turn, Core.Cliff.transform.eulerAngles) > 10);
+	}
+
+	[Fact]
+	public void ReplayAfterAGameOverOrAWinPlaysANewCoreLevel()
+	{
+		Game.Load(4);
+		StatHolderScript.numberOfLives = 1;
+		Player.Step();
+		Core.Hit("Rock");
+		Core.Hit("Rock");
+		Core.Hit("Rock");
+		Player.Step(28);
+		Assert.Equal(2, Application.loadedLevel);
+		PlayTheCoreLevel();
+		DevilLivesScript.numberOfLives = 0;
+		Player.Step(910);
+		Assert.Equal(5, Application.loadedLevel);
+		PlayTheCoreLevel();
 		Assert.Empty(Player.errors);
 	}
 }

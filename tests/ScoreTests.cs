@@ -75,7 +75,7 @@ public class ScoreTests : IDisposable
 	}
 
 	[Theory, InlineData(2), InlineData(5)]
-	public void TweetAsksForANameThenSignsInPostsAndShowsTheMessage(int scene)
+	public void TweetAsksForANameThenSignsInPostsAndShowsTheMessageAndShareStillGoesToFacebook(int scene)
 	{
 		dynamic screen = Build(scene);
 		Screens.Click(700, 420);
@@ -98,6 +98,12 @@ public class ScoreTests : IDisposable
 		Assert.DoesNotContain("Message Posted Successfully!", GUI.drawn);
 		Assert.Single(TwitterAndroid.posts);
 		Assert.Empty(FacebookAndroid.posts);
+		Screens.Click(500, 420);
+		StepUntil(() => FacebookAndroid.signedIn);
+		Player.Step(105);
+		Assert.Single(FacebookAndroid.posts);
+		Assert.Single(TwitterAndroid.posts);
+		Assert.Equal(1, Posted());
 		Assert.Empty(Player.errors);
 	}
 }

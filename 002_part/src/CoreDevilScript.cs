@@ -53,6 +53,7 @@ public class CoreDevilScript : MonoBehaviour
 
     // Use this for initialization
     public virtual void Start() {
+        dying = false;
         // poCounter counts down fixed steps until the next attack; Random.Range with ints excludes
         // the max, so the wait is 100 to 299 steps.
         poCounter = Random.Range(minPO, maxPO);

@@ -19,6 +19,7 @@ public class DevilLivesScript : MonoBehaviour {
 	static public int numberOfLives = 3;
 	
 	public virtual void Start () {			
+		numberOfLives = 3;
 	}
 	
 	// Shows the devil's lives, removes one when it is lost and starts the death sequence when none are left

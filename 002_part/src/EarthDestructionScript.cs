@@ -261,6 +261,7 @@ public class EarthDestructionScript : MonoBehaviour
             else if(canClick == true){
 
               canClick = false;
+              tweet = false;
               StartCoroutine(postScore(username, totalScore));
 
           }

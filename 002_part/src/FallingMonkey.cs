@@ -360,6 +360,8 @@ public class FallingMonkey : MonoBehaviour {
 			StatHolderScript.totalFeet = distanceFallen;
 			
 			StatHolderScript.gameOn = true;
+			StatHolderScript.theLife = monkeyLife;
+			StatHolderScript.numberOfLives = numLives;
 			
 			
 		}

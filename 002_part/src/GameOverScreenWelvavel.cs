@@ -134,6 +134,7 @@ public class GameOverScreenWelvavel : UnityEngine.MonoBehaviour
         else if(this.canClick == isItLogedIn)
         {
           this.canClick = false;
+          this.tweet = false;
           this.StartCoroutine_Auto(this.postScore(this.username, this.totalScore));
         } 
       } 

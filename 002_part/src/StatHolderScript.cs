@@ -23,7 +23,8 @@ public class StatHolderScript : MonoBehaviour {
 	[System.NonSerialized]
 	public static int theLevel=1;
 	/// <summary>
-	/// These starting values apply once per run; later changes carry across scene loads.
+	/// These starting values apply once per run; a new game's falling level sets them again, and
+	/// later changes carry across scene loads.
 	/// </summary>
 	[System.NonSerialized]
 	public static int theLife=100;
