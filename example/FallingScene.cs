@@ -110,7 +110,7 @@ public static partial class Scenes
 		var fireball = Thing<FireballBombScript>("FireballBomb");
 		bomb.myExplosionObject = satellite.myExplosionObject = flamingo.myExplosionObject = frog.myExplosionObject = fireball.myExplosionObject = explosion;
 		bomb.satellite = satellite.gameObject;
-		bomb.flamingo = flamingo.gameObject;
+		bomb.flamingo = satellite.flamingo = flamingo.gameObject;
 		bomb.frogBomb = flamingo.frogBomb = frog.gameObject;
 		frog.fireBomb = fireball.gameObject;
 		bubbles.bombObject = bomb.gameObject;

@@ -58,4 +58,22 @@ public class BombTests
 		Assert.InRange(flamingo.transform.eulerAngles.y, 130, 209);
 		Assert.Empty(Player.errors);
 	}
+
+	[Fact]
+	public void ANewGamesSatellitesBecomeFlamingosAtLevelThreeThenFrogs()
+	{
+		Falling.Load();
+		Player.Step(20);
+		var lanes = Fall.All<SatBombScript>().Select(s => s.C1L2R3).OrderBy(l => l).ToList();
+		Assert.Equal(10, lanes.Count);
+		Falling.FallTo(-1012);
+		Player.Step();
+		Assert.Empty(Fall.All<SatBombScript>());
+		Assert.Equal(lanes, Fall.All<FlamBombScript>().Select(f => f.C1L2R3).OrderBy(l => l));
+		Assert.All(Fall.All<FlamBombScript>(), f => Assert.Equal(Falling.Monkey.gameObject, f.monkeyObject));
+		Falling.FallTo(-1512);
+		Player.Step();
+		Assert.Equal(lanes, Fall.All<FrogBombScript>().Select(f => f.C1L2R3).OrderBy(l => l));
+		Assert.Empty(Player.errors);
+	}
 }
