@@ -17,6 +17,8 @@ public static class Program
 		var server = new ScoreServer(port);
 		Scenes.scoreAddress = server.address;
 		Player.Reset();
+		// The host holds the phone upright.
+		Input.deviceOrientation = DeviceOrientation.Portrait;
 		Player.LoadScene = Scenes.Load;
 		Scenes.Load(0);
 		int seen = 0;

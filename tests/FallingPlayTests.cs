@@ -104,6 +104,21 @@ public class FallingPlayTests
 	}
 
 	[Fact]
+	public void TheExamplesStartHoldsThePhoneUprightSoALevelsGravityApplies()
+	{
+		Game.Fresh();
+		var (input, output) = (System.Console.In, System.Console.Out);
+		var shown = new System.IO.StringWriter();
+		System.Console.SetIn(new System.IO.StringReader("click 400 390\nwait 5\ntilt 0.5\nwait 5\ntilt 0\nwait 5\n"));
+		System.Console.SetOut(shown);
+		try { Program.Main(); }
+		finally { System.Console.SetIn(input); System.Console.SetOut(output); }
+		Assert.StartsWith("scene 1", shown.ToString());
+		Assert.Equal(new Vector3(0, -2.8f, 0), Physics.gravity);
+		Assert.Empty(Player.errors);
+	}
+
+	[Fact]
 	public void EachThresholdPassedRaisesTheLevelAndItsGravity()
 	{
 		Falling.Load();
