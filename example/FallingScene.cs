@@ -50,9 +50,11 @@ public static partial class Scenes
 		core.lavaPlane = Make("LavaPlane", core.transform.position + Vector3.up * 5, core.transform);
 		core.lavaPlane.AddComponent<Renderer>();
 		monkey.theCore = core.gameObject;
-		monkey.vortex = Make("Vortex", new Vector3(0, -3100, Plane));
-		Add<LastVortexScript>(monkey.vortex).gameObject.AddComponent<SphereCollider>().radius = 8;
-		var skull = Stage<CoreVortexSkullTransitionScript>("CoreSkull", new Vector3(0, -3060, Plane));
+		// The vortex is wide enough to catch the monkey anywhere across the play (its top at -3092);
+		// the skull waits just below the level-7 line, where the falling monkey meets it first.
+		monkey.vortex = Make("Vortex", new Vector3(0, -3142, Plane));
+		Add<LastVortexScript>(monkey.vortex).gameObject.AddComponent<SphereCollider>().radius = 50;
+		var skull = Stage<CoreVortexSkullTransitionScript>("CoreSkull", new Vector3(0, -3005, Plane));
 		skull.theSkull = skull.gameObject;
 		skull.gameObject.AddComponent<SphereCollider>().radius = 3;
 		Make("BombReplacer", new Vector3(0, -1000, Plane));

@@ -57,19 +57,24 @@ public class StageTests
 		Assert.Empty(Player.errors);
 	}
 
-	[Fact]
-	public void AtLevelSevenTheVortexRisesToTheMonkeyAndTakesItToTheTransition()
+	// A monkey falling into level 7 in the middle touches the skull first; one off to the side
+	// misses the skull; the rising vortex catches either.
+	[Theory, InlineData(0), InlineData(30)]
+	public void AtLevelSevenTheVortexRisesToTheMonkeyAndTakesItToTheTransition(float side)
 	{
 		Falling.Load();
 		Player.LoadScene = n => { };
 		Transform vortex = GameObject.Find("Vortex").transform;
+		Falling.FallTo(-2999);
+		Falling.Root.position += Vector3.right * side;
+		while (FallingMonkey.level < 7) Player.Step();
 		float y = vortex.position.y;
-		Falling.FallTo(-3001);
-		Player.Step(9);
+		Player.Step(10);
 		Assert.Equal(y + 1, vortex.position.y, 2);
 		int steps = 0;
-		while (Application.loadedLevel == 1 && steps++ < 1000) Player.Step();
+		while (Application.loadedLevel == 1 && steps++ < 2000) Player.Step();
 		Assert.Equal(3, Application.loadedLevel);
+		Assert.Equal(side == 0 ? 1 : 0, Falling.Played("coreSound"));
 		Assert.Empty(Player.errors);
 	}
 
