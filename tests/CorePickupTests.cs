@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -35,6 +36,23 @@ public class CorePickupTests
 		Player.Step(120);
 		Assert.True(GameObject.Find("HellTubeCliff/CliffLife") == null);
 		Assert.True(GameObject.Find("HellTubeCliff/CliffBanana") != null);
+		Assert.Empty(Player.errors);
+	}
+
+	[Fact]
+	public void SpawnedPickupsStillComeRoundToARunnerTurningOneWayAfter4000Steps()
+	{
+		Game.Load(4);
+		// Lives enough that the bites, hits and missed rocks of the long run end neither side.
+		StatHolderScript.numberOfLives = DevilLivesScript.numberOfLives = 1000;
+		Input.held.Add(KeyCode.LeftArrow);
+		Player.Step(4000);
+		var coming = new HashSet<GameObject>();
+		for (int i = 0; i < 200; i++, Player.Step())
+			coming.UnionWith(Player.Objects.Where(o => new[] { "Fireball", "Coin", "Banana" }.Contains(o.name)));
+		Assert.Equal(new[] { "Banana", "Coin", "Fireball" }, coming.Select(o => o.name).Distinct().OrderBy(n => n));
+		Player.Step(400);
+		Assert.All(coming, o => Assert.True(o == null));
 		Assert.Empty(Player.errors);
 	}
 

@@ -49,7 +49,7 @@ namespace UnityEngine
 			position += relativeTo == Space.Self ? rotation * translation : translation;
 		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
 		public void Translate(float x, float y, float z, Space relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
-		public void Rotate(Vector3 eulers) => localRot = localRot * Quaternion.Euler(eulers);
+		public void Rotate(Vector3 eulers) => localRot = Quaternion.Normalize(localRot * Quaternion.Euler(eulers));
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 		public void LookAt(Transform target) => LookAt(target.position);
 		public void LookAt(Vector3 worldPosition)
