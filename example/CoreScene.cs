@@ -2,13 +2,16 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	// Scene 4: the runner stands on top of the turning cliff tube (axis along z, radius 27), the
-	// devil faces it from behind the tube; pickups are spawned under the tube and come round.
+	// Scene 4: the runner stands on top of the turning cliff tube (axis along z, radius 27), whose
+	// top moves back under its feet; the devil faces it from behind the tube; pickups are spawned
+	// under the tube and come round to the runner's height.
 	public static void Core()
 	{
 		Camera camera = MainCamera(new Vector3(0, 49.7f, 121));
 		camera.gameObject.AddComponent<AudioSource>();
+		// Half turned about y: its top moves against the runner's facing (+x on a left turn).
 		var cliff = Make("HellTubeCliff", Vector3.zero);
+		cliff.transform.Rotate(0, 180, 0);
 		cliff.AddComponent<SphereCollider>().radius = 27;
 		var holder = Make("CoreScriptHolder", Vector3.zero);
 		var runner = Make("PingDong", new Vector3(0, 27.06437f, 0), null, "Monkey");
@@ -80,7 +83,9 @@ public static partial class Scenes
 		icons.boomPoof = Effect("BoomPoof");
 		icons.theDevil = devil;
 
-		var spawner = Add<CoreSpawningScript>(Make("Spawner", new Vector3(0, -30.5f, 0)));
+		// What is spawned bobs up to 5 toward the axis as it comes round (360 steps): from 31.2
+		// under it a fireball passes the top near y 26.5 and a coin or banana near 29, on the runner.
+		var spawner = Add<CoreSpawningScript>(Make("Spawner", new Vector3(0, -31.2f, 0)));
 		spawner.fireBall = Body<CoreFireballScript>("Fireball", "FireBall").gameObject;
 		spawner.fireBall.GetComponent<CoreFireballScript>().xplode = explosion;
 		spawner.coin = Body<CoreCoinBubble>("Coin", "Coin").gameObject;
@@ -92,9 +97,9 @@ public static partial class Scenes
 		spawner.coreScriptHolder = holder;
 		spawner.cliffRock = cliff;
 
-		// A banana and a life lying on the cliff, met after 60 steps of turning either way.
-		OnCliff<CoreBananaScript>("CliffBanana", "Banana", 30, cliff).firstAidEffect = firstAid;
-		OnCliff<CoreLifescript>("CliffLife", "Lifeobject", 150, cliff).firstAidEffect = firstAid;
+		// A banana and a life lying on the cliff, met after 120 steps of turning right or left.
+		OnCliff<CoreBananaScript>("CliffBanana", "Banana", 150, cliff).firstAidEffect = firstAid;
+		OnCliff<CoreLifescript>("CliffLife", "Lifeobject", 30, cliff).firstAidEffect = firstAid;
 
 		// The sensors sit beyond the runner's sides (where it never goes) and tell the devil.
 		foreach (int dir in new[] { -1, 1 })

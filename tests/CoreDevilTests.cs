@@ -51,6 +51,23 @@ public class CoreDevilTests
 	}
 
 	[Fact]
+	public void TheCliffCarriesARunnerTurningEitherWayForwardIntoTheDevilsFireball()
+	{
+		foreach (var key in new[] { KeyCode.LeftArrow, KeyCode.RightArrow })
+		{
+			Game.Load(4);
+			Input.held.Add(key);
+			Player.Step(60);
+			Assert.True(Core.Cliff.transform.up.x * Core.Runner.transform.forward.x < 0); // its top went back
+			Player.Step(240);
+			Core.Devil.SendMessage("CreateFireball");
+			Player.Step(90);
+			Assert.Contains("face02", GUI.drawn); // 100 less the small fireball's 20
+			Assert.Empty(Player.errors);
+		}
+	}
+
+	[Fact]
 	public void AHitStunsTheDevilFor150StepsAndItsClipEventsPlayTheirSounds()
 	{
 		Game.Load(4);
