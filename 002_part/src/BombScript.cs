@@ -45,20 +45,8 @@ public class BombScript : MonoBehaviour
             // this bomb.
             Destroy(this.gameObject);
         }
-        if (FallingMonkey.level == 3){
-            GameObject gameObject = 
-                (GameObject) Instantiate(flamingo, 
-                    this.gameObject.transform.position, 
-                    this.gameObject.transform.rotation);
-            // The flamingo gets a random yaw of 130 to 209 degrees on top of the bomb's rotation.
-            gameObject.transform.Rotate(0, UnityEngine.Random.Range(130, 210), 0);
-            FlamBombScript flamBombScript = 
-                (FlamBombScript) gameObject.GetComponent(typeof(FlamBombScript));
-            flamBombScript.monkeyObject = monkeyObject;
-            flamBombScript.C1L2R3 = C1L2R3;
-            flamBombScript.audio.mute = StatHolderScript.soundoff;
-            Destroy(this.gameObject);
-        }
+        if (FallingMonkey.level == 3)
+            TurnIntoFlamingo(this, flamingo, monkeyObject, C1L2R3);
         if (FallingMonkey.level == 4){
             GameObject gameObject = 
                 (GameObject) Instantiate(frogBomb, 
@@ -241,6 +229,25 @@ public class BombScript : MonoBehaviour
             this.audio.mute = StatHolderScript.soundoff;
             this.audio.PlayOneShot(this.boomSound);
         }
+    }
+
+    /// <summary>
+    /// The level-3 swap, also the satellite's: a flamingo in the bomb's place, handed its monkey
+    /// reference, lane and the mute setting.
+    /// </summary>
+    public static void TurnIntoFlamingo(Component bomb, GameObject flamingo, GameObject monkeyObject, int C1L2R3) {
+        GameObject gameObject = 
+            (GameObject) Instantiate(flamingo, 
+                bomb.gameObject.transform.position, 
+                bomb.gameObject.transform.rotation);
+        // The flamingo gets a random yaw of 130 to 209 degrees on top of the bomb's rotation.
+        gameObject.transform.Rotate(0, UnityEngine.Random.Range(130, 210), 0);
+        FlamBombScript flamBombScript = 
+            (FlamBombScript) gameObject.GetComponent(typeof(FlamBombScript));
+        flamBombScript.monkeyObject = monkeyObject;
+        flamBombScript.C1L2R3 = C1L2R3;
+        flamBombScript.audio.mute = StatHolderScript.soundoff;
+        Destroy(bomb.gameObject);
     }
 
     public virtual void OnDestroy() {}
