@@ -63,6 +63,7 @@ public class CoreDevilTests
 			Core.Devil.SendMessage("CreateFireball");
 			Player.Step(90);
 			Assert.Contains("face02", GUI.drawn); // 100 less the small fireball's 20
+			Assert.Contains(AudioSource.played, c => c.name == "boomSound"); // outlives the fireball
 			Assert.Empty(Player.errors);
 		}
 	}

@@ -54,9 +54,10 @@ public class TimedRemovalTests
 		Player.Step(3);
 		Assert.True(spark != null && slow != null);
 		Assert.Single(Player.Objects, o => o.name == "Rubble");
+		StatHolderScript.soundoff = false;
 		Player.Step();
 		Assert.True(spark == null);
-		Assert.True(sound.mute);
+		Assert.False(sound.mute);
 		Assert.Equal("soundToMake", AudioSource.played.Last().name);
 		Player.Step(119);
 		Assert.True(ring != null);

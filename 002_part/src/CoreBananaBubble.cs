@@ -46,11 +46,12 @@ public class CoreBananaBubble : MonoBehaviour {
 		{
 			GameObject newAid = (GameObject)Instantiate(firstAid, this.gameObject.transform.position, this.gameObject.transform.rotation);
 			Destroy (newAid, 2);
-			// Destroy takes effect after this update, so the audio lines below still run.
+			// Destroy takes effect after this update, so the audio lines below still run; the sound
+			// plays at this point on a source of its own, which outlives the bubble.
 			Destroy (this.gameObject);
 			
 			((AudioSource)this.audio).mute = StatHolderScript.soundoff;
-			((AudioSource)this.audio).PlayOneShot(eatSound);
+			if(!((AudioSource)this.audio).mute) AudioSource.PlayClipAtPoint(eatSound, this.gameObject.transform.position);
 		}
 	}
 }

@@ -46,7 +46,7 @@ public class CoreCoinBubble : MonoBehaviour {
 			Destroy (this.gameObject);
 			
 			((AudioSource)this.audio).mute = StatHolderScript.soundoff;
-			((AudioSource)this.audio).PlayOneShot(coinSound);
+			if(!((AudioSource)this.audio).mute) AudioSource.PlayClipAtPoint(coinSound, this.gameObject.transform.position);
 		}
 	}
 }

@@ -10,9 +10,8 @@ public class CoreFireballScript : MonoBehaviour
     bool isItUp = true;
 
     /// <summary>
-    /// On hitting the player the fireball spawns its explosion and destroys itself. The sound is
-    /// queued on this object's audio source after Destroy, which takes effect at the end of the
-    /// frame.
+    /// On hitting the player the fireball spawns its explosion and destroys itself. The sound plays
+    /// at its point on a source of its own, as this object's source goes at the end of the frame.
     /// </summary>
     public virtual void OnCollisionEnter(Collision collision){
         if(collision.transform.tag == "Monkey") {
@@ -22,7 +21,7 @@ public class CoreFireballScript : MonoBehaviour
             Destroy(gameObject);
 
             audio.mute = StatHolderScript.soundoff;
-            audio.PlayOneShot(boomSound);
+            if(!audio.mute) AudioSource.PlayClipAtPoint(boomSound, gameObject.transform.position);
 
             Handheld.Vibrate();
         }

@@ -37,10 +37,10 @@ public class CoreLifeBubble : MonoBehaviour
 
             Destroy(gameObject);
 
-            // The sound is played after Destroy, which still works because destruction is deferred
-            // until the frame ends.
+            // Destruction is deferred until the frame ends, and the sound plays at this point on a
+            // source of its own, which outlives the bubble.
             audio.mute = StatHolderScript.soundoff;
-            audio.PlayOneShot(eatSound);
+            if(!audio.mute) AudioSource.PlayClipAtPoint(eatSound, gameObject.transform.position);
         }
     }
 }

@@ -70,9 +70,9 @@ public class FlyingFireballScript : MonoBehaviour {
 		
 		Destroy (gameObject);
 		
-		// Sound plays after Destroy is queued; this works because Destroy only takes effect at the
-		// end of the frame.
+		// Sound plays after Destroy is queued, at this point on a source of its own, because this
+		// object's source goes with it at the end of the frame.
 		audio.mute = StatHolderScript.soundoff;
-		audio.PlayOneShot (boomSound);
+		if (!audio.mute) AudioSource.PlayClipAtPoint (boomSound, gameObject.transform.position);
 	}
 }

@@ -67,7 +67,7 @@ public class FlyingSnakeKit : MonoBehaviour {
 			Destroy (gameObject);
 			
 			audio.mute = StatHolderScript.soundoff;
-			audio.PlayOneShot (bones);
+			if (!audio.mute) AudioSource.PlayClipAtPoint (bones, gameObject.transform.position);
 			
 		}
 		

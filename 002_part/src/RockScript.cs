@@ -43,7 +43,7 @@ public class RockScript : MonoBehaviour
 			Object.Destroy(gameObject);
 			
 			audio.mute = StatHolderScript.soundoff;
-			audio.PlayOneShot(kaPow);
+			if(!audio.mute) AudioSource.PlayClipAtPoint(kaPow, gameObject.transform.position);
 
 			// Vibration only happens on a hit against the player.
 			Handheld.Vibrate();
@@ -70,7 +70,7 @@ public class RockScript : MonoBehaviour
 			Object.Destroy(gameObject);
 
 			audio.mute = StatHolderScript.soundoff;
-			audio.PlayOneShot(kaPow);
+			if(!audio.mute) AudioSource.PlayClipAtPoint(kaPow, gameObject.transform.position);
 		}
 	}
 }

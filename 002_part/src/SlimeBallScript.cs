@@ -29,7 +29,7 @@ public class SlimeBallScript : MonoBehaviour {
 				camHolder.SendMessage("MinusLife", 5);
 					audio.mute = StatHolderScript.soundoff;
 					audio.enabled = true;
-					audio.PlayOneShot(ewwww);
+					if(!audio.mute) AudioSource.PlayClipAtPoint(ewwww, transform.position);
 					Destroy(gameObject);
 				}	
 	}

@@ -14,11 +14,12 @@ public class SoundWhenDie : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Plays on this object's own AudioSource, muted when sound is off.
+	/// Plays at this object's point on a source of its own, which outlives this object, unless
+	/// sound is off.
 	/// </summary>
 	public void OnDestroy()
 	{
 			audio.mute = StatHolderScript.soundoff;
-			audio.PlayOneShot(soundToMake);
+			if(!audio.mute) AudioSource.PlayClipAtPoint(soundToMake, transform.position);
 	}
 }

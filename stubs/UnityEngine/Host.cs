@@ -116,13 +116,32 @@ namespace UnityEngine
 		float level = 1;
 		public float volume { get => level; set => level = Mathf.Clamp01(value); }
 		public bool isPlaying { get; private set; }
+		readonly List<AudioClip> sounding = new List<AudioClip>();
+		float soundingAt = -1;
 		public void Play()
 		{
 			isPlaying = true;
-			played.Add(clip);
+			Sound(clip);
 		}
 		public void Stop() => isPlaying = false;
-		public void PlayOneShot(AudioClip oneShot) => played.Add(oneShot);
+		public void PlayOneShot(AudioClip oneShot) => Sound(oneShot);
+		// Plays on a source of its own at that point, which lives as long as the clip.
+		public static void PlayClipAtPoint(AudioClip oneShot, Vector3 position) => played.Add(oneShot);
+
+		void Sound(AudioClip started)
+		{
+			if (soundingAt != Time.time) sounding.Clear();
+			soundingAt = Time.time;
+			sounding.Add(started);
+			played.Add(started);
+		}
+
+		// A source destroyed in the frame that started a clip cuts it off before it is heard.
+		internal void Cut()
+		{
+			if (soundingAt == Time.time) foreach (AudioClip c in sounding) played.RemoveAt(played.LastIndexOf(c));
+			sounding.Clear();
+		}
 	}
 
 	public static class AudioListener

@@ -104,7 +104,7 @@ namespace UnityEngine
 			{
 				int level = pendingLevel;
 				pendingLevel = -1;
-				foreach (var o in objects.Where(o => !o.kept && o.transform.parent == null).ToList()) DestroyNow(o);
+				foreach (var o in objects.Where(o => !o.kept && o.transform.parent == null).ToList()) DestroyNow(o, unload: true);
 				Application.loadedLevel = level;
 				LoadScene(level);
 			}
@@ -214,7 +214,8 @@ namespace UnityEngine
 			else if (due < destroys[i].due) destroys[i] = (obj, due);
 		}
 
-		internal static void DestroyNow(Object obj)
+		// A scene load leaves sounds alone; a destroy cuts those its sources started this frame.
+		internal static void DestroyNow(Object obj, bool unload = false)
 		{
 			destroys.RemoveAll(d => ReferenceEquals(d.obj, obj));
 			if (obj is null || obj.IsGone) return;
@@ -223,6 +224,7 @@ namespace UnityEngine
 				foreach (var o in go.Tree().ToList())
 				{
 					foreach (var b in o.components.OfType<MonoBehaviour>()) if (b.started) Call(b, "OnDestroy");
+					if (!unload) foreach (var a in o.components.OfType<AudioSource>()) a.Cut();
 					o.gone = true;
 					objects.Remove(o);
 				}
