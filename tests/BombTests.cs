@@ -55,7 +55,7 @@ public class BombTests
 		StatHolderScript.soundoff = true;
 		var flamingo = (FlamBombScript)Fall.Becomes(b.bombObject, 3, 3);
 		Assert.Equal((3, GameObject.Find("CameraHolder"), true), (flamingo.C1L2R3, flamingo.monkeyObject, flamingo.audio.mute));
-		Assert.InRange(flamingo.transform.eulerAngles.y, 130, 209);
+		Assert.InRange(flamingo.gameObject.transform.eulerAngles.y, 130, 209);
 		Assert.Empty(Player.errors);
 	}
 

@@ -42,8 +42,9 @@ public class BombScript : MonoBehaviour
             satBombScript.C1L2R3 = C1L2R3;
             satBombScript.audio.mute = StatHolderScript.soundoff;
             // Destroy takes effect at the end of the frame, so the rest of this step still runs on
-            // this bomb.
+            // this bomb; disabled, it runs no further step of the frame, nor swaps again.
             Destroy(this.gameObject);
+            this.enabled = false;
         }
         if (FallingMonkey.level == 3)
             TurnIntoFlamingo(this, flamingo, monkeyObject, C1L2R3);
@@ -57,8 +58,10 @@ public class BombScript : MonoBehaviour
             frogBombScript.monkeyObject = monkeyObject;
             frogBombScript.C1L2R3 = C1L2R3;
             frogBombScript.audio.mute = StatHolderScript.soundoff;
-            // This variant removes the bomb at once rather than at the end of the frame.
+            // This variant removes the bomb at once rather than at the end of the frame, so the
+            // step ends here.
             DestroyImmediate(this.gameObject);
+            return;
         }
         // The distance re-placement works the same way as in ArmorScript, including the fixed z
         // depth.
@@ -235,7 +238,7 @@ public class BombScript : MonoBehaviour
     /// The level-3 swap, also the satellite's: a flamingo in the bomb's place, handed its monkey
     /// reference, lane and the mute setting.
     /// </summary>
-    public static void TurnIntoFlamingo(Component bomb, GameObject flamingo, GameObject monkeyObject, int C1L2R3) {
+    public static void TurnIntoFlamingo(MonoBehaviour bomb, GameObject flamingo, GameObject monkeyObject, int C1L2R3) {
         GameObject gameObject = 
             (GameObject) Instantiate(flamingo, 
                 bomb.gameObject.transform.position, 
@@ -248,6 +251,7 @@ public class BombScript : MonoBehaviour
         flamBombScript.C1L2R3 = C1L2R3;
         flamBombScript.audio.mute = StatHolderScript.soundoff;
         Destroy(bomb.gameObject);
+        bomb.enabled = false;
     }
 
     public virtual void OnDestroy() {}

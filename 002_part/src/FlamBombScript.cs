@@ -37,8 +37,9 @@ public class FlamBombScript : MonoBehaviour
             innerScripterrr.C1L2R3 = C1L2R3;
             innerScripterrr.audio.mute = StatHolderScript.soundoff;
             // Destroy takes effect at the end of the frame, so the distance check below still runs
-            // once in this tick.
+            // once in this tick; disabled, this runs no further tick of the frame.
             Destroy(gameObject);
+            enabled = false;
         }
         if(Vector3.Distance(transform.position, Camera.main.transform.position) > 30){
             // Sides: 1 is below, 2 is left (x -20..-11), 3 is right (x 10..19). Each is offset

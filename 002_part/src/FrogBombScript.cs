@@ -40,6 +40,7 @@ public class FrogBombScript : MonoBehaviour {
 			ht25.audio.mute = StatHolderScript.soundoff;
 			
 			Destroy (gameObject);
+			enabled = false;
 		} //Create Fireballs
 		
 		if (FallingMonkey.level == 6) {
@@ -56,6 +57,7 @@ public class FrogBombScript : MonoBehaviour {
 			ht25.audio.mute = StatHolderScript.soundoff;
 			
 			Destroy (gameObject);
+			enabled = false;
 		}//Create Fireballs
 		
 		// Once more than 30 units from the camera the frog is respawned ahead of the hero, 30.6

@@ -28,6 +28,7 @@ public class GeoBroScript : UnityEngine.MonoBehaviour
       snakeScript.C1L2R3 = this.C1L2R3;
       snakeScript.audio.mute = StatHolderScript.soundoff;
       UnityEngine.Object.Destroy(((UnityEngine.Component)(this)).gameObject);
+      this.enabled = false;
     } 
     if((UnityEngine.Vector3.Distance(((UnityEngine.Component)(this)).transform.position, ((UnityEngine.Component)(UnityEngine.Camera.main)).transform.position) > 30))
     {

@@ -36,6 +36,7 @@ public class PeopleEaterScript : MonoBehaviour
 			// Destroy is deferred to the end of the frame, so the distance check below still runs
 			// this step.
 			Object.Destroy(gameObject); // Bye bye, self
+			enabled = false; // and no further step this frame
 		}
 
 		if(FallingMonkey.level==5)
@@ -48,6 +49,7 @@ public class PeopleEaterScript : MonoBehaviour
 			passPSA.C1L2R3 = C1L2R3;
 			passPSA.audio.mute = StatHolderScript.soundoff;
 			Object.Destroy(gameObject); // Bye bye, self
+			enabled = false; // and no further step this frame
 		}
 
 		// This uses the same relocation and side rules as NewSnakeScript.

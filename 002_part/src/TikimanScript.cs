@@ -41,7 +41,7 @@ public class TikimanScript : MonoBehaviour
 	{
 
 		// Destroy is deferred to the end of the frame, so the rest of this step still runs on both
-		// objects.
+		// objects; disabled, this runs no further step of the frame.
 		if(FallingMonkey.level == 4)
 		{
 			GameObject sb = (GameObject) Instantiate(spikeObject , transform.position , transform.rotation);
@@ -56,6 +56,7 @@ public class TikimanScript : MonoBehaviour
 			Destroy(this.gameObject);
 
 			Destroy(this.gameObject.transform.parent.gameObject);
+			this.enabled = false;
 
 		}
 

@@ -148,12 +148,17 @@ namespace UnityEngine
 		}
 	}
 
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message) { }
+	}
+
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
 		internal override bool IsGone => gone || gameObject == null || gameObject.gone;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
-		public Transform transform => gameObject.transform;
+		public Transform transform => IsGone ? throw new MissingReferenceException(GetType().Name + " has been destroyed but is still being read.") : gameObject.transform;
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public Animation animation => gameObject.animation;
 		public AudioSource audio => gameObject.audio;
