@@ -53,7 +53,22 @@ public class StageTests
 	public void AtLevelSixTheCoreFadesItsLava()
 	{
 		Falling.Resume(6, 4);
-		Assert.Equal(0, GameObject.Find("LavaPlane").GetComponent<Renderer>().material.color.a);
+		Material lava = GameObject.Find("LavaPlane").GetComponent<Renderer>().material;
+		Player.Step(100);
+		Assert.InRange(lava.color.a, 0.5f, 0.7f);
+		Player.Step(200);
+		Assert.Equal(0, lava.color.a);
+		Assert.Empty(Player.errors);
+	}
+
+	[Fact]
+	public void AReloadAtLevelSevenStartsOnItsLineWhereTheVortexTakesTheMonkey()
+	{
+		Falling.Resume(7, 4);
+		Assert.InRange(Falling.Root.position.y, -3001, -2999);
+		int steps = 0;
+		while (Application.loadedLevel == 1 && steps++ < 2000) Player.Step();
+		Assert.Equal(3, Application.loadedLevel);
 		Assert.Empty(Player.errors);
 	}
 

@@ -432,6 +432,15 @@ public class FallingMonkey : MonoBehaviour {
 				level5Flag = gm;
 				
 			}
+			if(level == 7)
+			{
+				levelOffset = 200;
+				int levelheli = -level7;
+				Vector3 newPosition = monkeyObject.transform.position;
+				newPosition.y = levelheli;
+				monkeyObject.transform.position = newPosition;
+				level6Flag = gm;
+			}
 			
 			
 			
