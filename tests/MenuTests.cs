@@ -74,9 +74,10 @@ public class MenuTests
 		Assert.False(options.showoptionsmain);
 
 		Screens.Click(650, 390);
-		Screens.Hold(KeyCode.Escape, 1);
+		Screens.Hold(KeyCode.Escape, 5);
+		Falling.Press(KeyCode.Escape);
 		Assert.False(options.showoptionsmain || Application.quitRequested);
-		Screens.Hold(KeyCode.Escape, 1);
+		Falling.Press(KeyCode.Escape);
 		Assert.True(Application.quitRequested);
 		Assert.Empty(AudioSource.played);
 		Assert.Empty(Player.errors);

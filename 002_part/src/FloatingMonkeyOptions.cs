@@ -152,8 +152,8 @@ public class FloatingMonkeyOptions : MonoBehaviour
         myPos.y = myPos.y + tPos.y;
         }
 
-        // GetKey is held state, so holding over a button re-triggers it every tick. Play is
-        // ignored while an overlay is open, but credits and options are not.
+        // GetKey is held state, so holding over a button re-triggers it every tick. Each button
+        // is ignored while an overlay is open.
         if (Input.GetKey(KeyCode.Mouse0) || Input.touchCount > 0){
             if (Input.GetKey(KeyCode.Mouse0))
                 ray = Camera.main.ScreenPointToRay (Input.mousePosition);
@@ -164,21 +164,22 @@ public class FloatingMonkeyOptions : MonoBehaviour
             // zero ray.
             if(Physics.Raycast (ray, out HitInfo, 100))
             if (HitInfo.transform.tag == "PlayButton" && showcreditsmain == false && showoptionsmain == false){
+                audio.mute = soundoff;
                 audio.PlayOneShot(monkeySound);
                 // The one-shot sound may be cut off because the scene loads at once.
                 Application.LoadLevel(1);
             }
             if(Physics.Raycast (ray, out HitInfo, 100))
-            if (HitInfo.transform.tag == "CreditsButton")
+            if (HitInfo.transform.tag == "CreditsButton" && showoptionsmain == false)
                 showcreditsmain = true;
             if(Physics.Raycast (ray, out HitInfo, 100))
-            if (HitInfo.transform.tag == "OptionsButton")
+            if (HitInfo.transform.tag == "OptionsButton" && showcreditsmain == false)
                 showoptionsmain = true;
         }
 
-        // Escape closes overlays first. It quits only when none is open, but held over several
-        // ticks it closes and then quits.
-        if (Input.GetKey(KeyCode.Escape)){
+        // Escape closes overlays first, and quits only when none is open. Each acts on the key's
+        // release, so one press does one of them.
+        if (Input.GetKeyUp(KeyCode.Escape)){
             if(showcreditsmain == isTrue || showoptionsmain == isTrue){
                 showcreditsmain = false;
                 showoptionsmain = false;
