@@ -30,7 +30,7 @@ public class EnemyTests
 		Assert.Contains(Player.Objects, o => o.name == "Poof");
 
 		// Past 500 the level is 2: Toby and the people eaters are spike balls now.
-		Fall.Root.transform.position += Vector3.down * 500;
+		Fall.Root.transform.position += Vector3.down * 501;
 		Player.Step(20);
 		Assert.Empty(Fall.All<TobyScript>().Concat<Component>(Fall.All<PeopleEaterScript>()));
 		Hit(Fall.All<SpikeBallScript>()[0], 5, "noise");

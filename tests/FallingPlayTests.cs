@@ -8,8 +8,7 @@ public static class Falling
 	public static FallingMonkey Monkey => GameObject.Find("CameraHolder").GetComponent<FallingMonkey>();
 	public static Transform Root => GameObject.Find("PingDong/Root").transform;
 
-	// Scene 1 after its first frame, the device held upright so that each level's gravity applies
-	// (FallingMonkey sets it only in portrait, on a tilt, or on the Windows player).
+	// Scene 1 after its first frame, the device held upright.
 	public static FallingMonkey Load()
 	{
 		Game.Load(1);
@@ -98,6 +97,13 @@ public class FallingPlayTests
 		Player.Step();
 		Assert.Equal(new Vector3(9, -3.8f, 0), Physics.gravity);
 		Input.acceleration = new Vector3(0, 0.1f, 0);
+		Player.Step();
+		Assert.Equal(new Vector3(0, -3.8f, 0), Physics.gravity);
+		// Lying flat, a tilt back inside the dead zone gives the level's gravity again.
+		Input.deviceOrientation = DeviceOrientation.FaceUp;
+		Input.acceleration = new Vector3(0, -0.5f, 0);
+		Player.Step();
+		Input.acceleration = Vector3.zero;
 		Player.Step();
 		Assert.Equal(new Vector3(0, -3.8f, 0), Physics.gravity);
 		Assert.Empty(Player.errors);

@@ -883,9 +883,10 @@ public class FallingMonkey : MonoBehaviour {
 			maxBubbles = 300;
 		
 			
-		// These checks run in order and the last one that matches sets gravity. A tilt past ±0.2
-		// overrides portrait, and the Windows player always ends up with no sideways pull.
-		if(Input.deviceOrientation == DeviceOrientation.Portrait)
+		// These checks run in order and the last one that matches sets gravity. Upright, or with
+		// the tilt inside ±0.2, it is the level's own; a tilt past ±0.2 overrides that, and the
+		// Windows player always ends up with no sideways pull.
+		if(Input.deviceOrientation == DeviceOrientation.Portrait || Input.acceleration.y <= 0.2f && Input.acceleration.y >= -0.2f)
 			Physics.gravity = new Vector3(0, downGrav, 0);
 		if(!(Input.acceleration.y <= 0.2f))
 			Physics.gravity = new Vector3(-9, downGrav, 0);
