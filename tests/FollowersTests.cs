@@ -22,6 +22,7 @@ public class FollowersTests
 		var pointer = On<FaceThePoint>("Pointer", new Vector3(5, 0, 0));
 		pointer.anObject = monkey;
 		pointer.x90 = false;
+		var unaimed = On<FaceThePoint>("Unaimed", new Vector3(0, 0, 9));
 		Scenes.Make("CoreSnake", new Vector3(0, 7, 0), Scenes.Make("BackGuide", Vector3.zero).transform);
 		var tail = On<TailFireScript>("TailFire", new Vector3(4, 0, 4));
 		On<ShroomScript>("Shroom", Vector3.zero).monkeyObject = monkey;
@@ -40,6 +41,7 @@ public class FollowersTests
 		Near(new Vector3(0.1f, 0.2f, 0.3f), GameObject.Find("Lerper").transform.position);
 		Near(Vector3.back, facer.transform.up);
 		Near(new Vector3(-4, 2, 3).normalized, pointer.transform.forward);
+		Near(Vector3.forward, unaimed.transform.forward); // with no point to face it stays still
 		Near(new Vector3(4, 7, 4), tail.transform.position);
 		GameObject shroom = GameObject.Find("Shroom");
 		Near(Vector3.one * 0.8f, shroom.transform.localScale);

@@ -26,7 +26,8 @@ public class SpinnersTests
 		Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
 
 		Player.Step(50);
-		Assert.Equal(60, rotator.transform.eulerAngles.y, 2);
+		float speed = rotator.GetComponent<AutoRotateObject>().speed; // 40 to 60 degrees a second
+		Assert.Equal(speed, rotator.transform.eulerAngles.y, 2);
 		Assert.Equal(WrapMode.Loop, rotator.animation.GetClip("idle1").wrapMode);
 		Assert.Equal("idle1", rotator.animation.playing);
 		Assert.Equal(250 % 360, GameObject.Find("Spinner").transform.eulerAngles.y, 2);
@@ -37,12 +38,12 @@ public class SpinnersTests
 
 		Input.held.Add(KeyCode.Mouse0);
 		Player.Step(10);
-		Assert.Equal(61.2f, rotator.transform.eulerAngles.y, 2);
+		Assert.Equal(speed * 1.02f, rotator.transform.eulerAngles.y, 2);
 		Input.held.Remove(KeyCode.Mouse0);
 		Player.Step();
 		Input.held.Add(KeyCode.Mouse0);
 		Player.Step();
-		Assert.Equal(61.2f, rotator.transform.eulerAngles.y, 2);
+		Assert.Equal(speed * 1.02f, rotator.transform.eulerAngles.y, 2);
 		Input.held.Remove(KeyCode.Mouse0);
 		Player.Step(51);
 		Assert.Equal(0, rotator.transform.eulerAngles.y % 360, 2);

@@ -19,7 +19,7 @@ public class AutoRotateObject : MonoBehaviour {
 		if(rotating)
 		{
 			// Scaling by deltaTime gives degrees per second, independent of frame rate.
-			transform.Rotate(Vector3.up * 60.0f * Time.deltaTime * dir);
+			transform.Rotate(Vector3.up * speed * Time.deltaTime * dir);
 		}
 	}
 

@@ -10,10 +10,11 @@ public class FaceThePoint : MonoBehaviour {
 		
 	}
 	
-	// Called every fixed framerate frame
+	// Called every fixed framerate frame; with no point to face, the object is left as it is
 	public void FixedUpdate () {
-		if(anObject != null)
-			this.gameObject.transform.LookAt(anObject.transform.position);
+		if(anObject == null)
+			return;
+		this.gameObject.transform.LookAt(anObject.transform.position);
 
 		if(x90 == true)
 			this.gameObject.transform.Rotate(90.0f, 0.0f, 0.0f);
