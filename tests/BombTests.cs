@@ -25,9 +25,9 @@ public class BombTests
 			Assert.True(body[0].velocity.x < -push * 0.0199f);
 			Fall.InLane(lane, bomb.transform.position, from: body[4].gameObject);
 		}
-		SatBombScript satellite = Fall.All<SatBombScript>()[0];
-		Blow(satellite, satellite.C1L2R3, 7000);
-		Blow(Fall.Hand(Fall.Spawn(b.bombObject), 1), 1, 7000);
+		BombScript bomb = Fall.All<BombScript>()[0];
+		Blow(bomb, bomb.C1L2R3, 7000);
+		Blow(Fall.Hand(Fall.Spawn(b.satellite), 1), 1, 7000);
 		Blow(Fall.Hand(Fall.Spawn(b.flamingoObject), 2), 2, 5000);
 		Blow(Fall.Hand(Fall.Spawn(b.frogObject), 3), 3, 7000);
 		Blow(Fall.Hand(Fall.Spawn(b.rockObject), 1), 1, 7000);

@@ -97,7 +97,7 @@ public class PopulationTests
 	}
 
 	[Theory]
-	[InlineData(2, typeof(SpikeBallScript), typeof(SatBombScript))]
+	[InlineData(2, typeof(SpikeBallScript), typeof(BombScript))]
 	[InlineData(3, typeof(TikimanScript), typeof(FlamBombScript))]
 	[InlineData(4, typeof(GeoBroScript), typeof(FrogBombScript))]
 	[InlineData(5, typeof(NewSnakeScript), typeof(FireballBombScript))]

@@ -146,8 +146,7 @@ public class BubbleInitiation : MonoBehaviour {
 			
 			if(i>=10 && i<20)
 			{
-				// This condition also matches level 2, so level 2 takes this branch in this range.
-				if(level == 1 || level == 2)
+				if(level == 1)
 				{
 					GameObject satCave = (GameObject)Instantiate(satellite, this.gameObject.transform.position, this.gameObject.transform.rotation);
 					SatBombScript currentSatCave = (SatBombScript)satCave.GetComponent(typeof(SatBombScript));

@@ -169,7 +169,7 @@ public class CoreDevilScript : MonoBehaviour
             if(dyingCounter > 500) {
                 // The camera moves forward and alternates one unit up and down on every step, so
                 // it shakes for 100 steps.
-                Camera.main.transform.Translate(Camera.main.transform.forward * 0.05f);
+                Camera.main.transform.Translate(Camera.main.transform.forward * 0.05f, Space.World);
 
                 if(dyingCounter % 2 == 0) Camera.main.transform.Translate(Vector3.up);
                 else                      Camera.main.transform.Translate(Vector3.down);

@@ -32,7 +32,7 @@ public class CoreVortexSkullTransitionScript : MonoBehaviour {
 				audio.mute = StatHolderScript.soundoff;
 				audio.PlayOneShot(coreSound);
 			}
-			theSkull.transform.Translate(theSkull.transform.forward*-.1f);
+			theSkull.transform.Translate(theSkull.transform.forward*-.1f, Space.World);
 			theSkull.transform.Translate(0, -.05f, 0, Space.World);
 			if(skullCountdown >0)
 				skullCountdown -=1;

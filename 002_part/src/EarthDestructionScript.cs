@@ -328,6 +328,10 @@ public class EarthDestructionScript : MonoBehaviour
 
         yield return hs_post; // Wait until the download is done
 
+        // A post that failed leaves posting open, so the next share tries again.
+        if(!string.IsNullOrEmpty(hs_post.error))
+          canPost = true;
+
 
       }
       

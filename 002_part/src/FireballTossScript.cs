@@ -28,6 +28,7 @@ public class FireballTossScript : MonoBehaviour
     }
 
     public virtual void SummonFireball (){
+        Destroy(fireBallClone);
         fireBallClone = (GameObject)Instantiate(fireBallObject, transform.position, transform.rotation);
         fireBallClone.transform.parent = transform;
 
@@ -43,8 +44,7 @@ public class FireballTossScript : MonoBehaviour
 
     public virtual void FixedUpdate (){
         // The timer counts down before the flag is checked, so the swap happens 73 ticks after
-        // SummonFireball. Calling it again before then restarts the wait and leaves the first held
-        // clone behind.
+        // SummonFireball. Calling it again before then restarts the wait with a new held clone.
         if(throwTimer > 0) throwTimer -= 1;
 
         if(throwFlag == true){

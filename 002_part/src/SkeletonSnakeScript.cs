@@ -43,7 +43,7 @@ public class SkeletonSnakeScript : MonoBehaviour {
 				// The other 46 steps (timer 45 down to 0) drift back and up by .45 per step.
 				if (swoopTimer<=45)
 					{
-					gameObject.transform.Translate(gameObject.transform.forward*-.45f);
+					gameObject.transform.Translate(gameObject.transform.forward*-.45f, Space.World);
 					gameObject.transform.Translate(Vector3.up*.45f);
 					}
 				print(swoopTimer);
