@@ -75,9 +75,9 @@ public class MenuTests
 
 		Screens.Click(650, 390);
 		Screens.Hold(KeyCode.Escape, 5);
-		Falling.Press(KeyCode.Escape);
 		Assert.False(options.showoptionsmain || Application.quitRequested);
-		Falling.Press(KeyCode.Escape);
+		Player.Step();
+		Screens.Hold(KeyCode.Escape, 1);
 		Assert.True(Application.quitRequested);
 		Assert.Empty(AudioSource.played);
 		Assert.Empty(Player.errors);

@@ -9,6 +9,8 @@ public class FloatingMonkeyOptions : MonoBehaviour
 {
     private Ray ray;
 
+    private bool escapeHeld;
+
     public GUIStyle myGUIStyle;
 
     public GUIStyle myOtherGUI;
@@ -177,15 +179,16 @@ public class FloatingMonkeyOptions : MonoBehaviour
                 showoptionsmain = true;
         }
 
-        // Escape closes overlays first, and quits only when none is open. Each acts on the key's
-        // release, so one press does one of them.
-        if (Input.GetKeyUp(KeyCode.Escape)){
+        // Escape closes overlays first, and quits only when none is open. Each acts on the tick
+        // the key goes down, so one press, however long, does one of them.
+        if (Input.GetKey(KeyCode.Escape) && !escapeHeld){
             if(showcreditsmain == isTrue || showoptionsmain == isTrue){
                 showcreditsmain = false;
                 showoptionsmain = false;
             }else
                 Application.Quit();
         }
+        escapeHeld = Input.GetKey(KeyCode.Escape);
         if (Input.GetKey(KeyCode.Space))
             Application.LoadLevel(1);
     }
