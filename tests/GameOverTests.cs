@@ -8,6 +8,7 @@ public class GameOverTests
 	static void Build(bool plain = false)
 	{
 		Game.Fresh();
+		StatHolderScript.gameOn = true;
 		StatHolderScript.totalFeet = 500;
 		StatHolderScript.totalCoins = 12;
 		Player.LoadScene = n => { };
@@ -42,9 +43,11 @@ public class GameOverTests
 		Screens.Click(100, 420);
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(plain ? (1, 0) : (4, 7), (FallingMonkey.level, StatHolderScript.totalFeet));
+		Assert.False(StatHolderScript.gameOn); // the next load of scene 1 is a new game
 		Build(plain);
 		Screens.Click(300, 420);
 		Assert.Equal(0, Application.loadedLevel);
+		Assert.False(StatHolderScript.gameOn);
 		Assert.Empty(Player.errors);
 	}
 

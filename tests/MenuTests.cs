@@ -80,6 +80,12 @@ public class MenuTests
 		Screens.Hold(KeyCode.Escape, 1);
 		Assert.True(Application.quitRequested);
 		Assert.Empty(AudioSource.played);
+
+		// The menu loaded again, as after a game, keeps the choice of sound off.
+		Player.LoadScene = Scenes.Load;
+		Application.LoadLevel(0);
+		Player.Step(2);
+		Assert.True(StatHolderScript.soundoff && GameObject.Find("MenuOptions").GetComponent<FloatingMonkeyOptions>().soundoff);
 		Assert.Empty(Player.errors);
 	}
 

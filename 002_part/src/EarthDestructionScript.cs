@@ -328,7 +328,7 @@ public class EarthDestructionScript : MonoBehaviour
 
         yield return hs_post; // Wait until the download is done
 
-        // A post that failed leaves posting open, so the next share tries again.
+        // A post that failed leaves posting open, so the share button not yet used posts again.
         if(!string.IsNullOrEmpty(hs_post.error))
           canPost = true;
 

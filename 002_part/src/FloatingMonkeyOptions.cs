@@ -55,6 +55,9 @@ public class FloatingMonkeyOptions : MonoBehaviour
 
     public virtual void Start (){
         myPos = new Vector2(0,0);
+        // A menu loaded again, after a game, starts from the choices already made.
+        soundoff = StatHolderScript.soundoff;
+        musicoff = StatHolderScript.musicoff;
     }
 
     public virtual void Update (){

@@ -47,18 +47,20 @@ public class GameOverScreen : MonoBehaviour {
 			   && !ReferenceEquals(hit, null) 
 			   && hit.transform.tag =="ReplayButton")
 			{
-				// Replay loads scene 1 and resets level and totals so the new run starts from
-				// zero.
+				// Replay loads scene 1 and resets level and totals, and ends the old game, so the
+				// new run starts from zero.
 				Application.LoadLevel(1);
 				FallingMonkey.level = 1;
 				StatHolderScript.totalFeet = 0;
 				StatHolderScript.totalCoins = 0;
+				StatHolderScript.gameOn = false;
 			}
 			if(Physics.Raycast(ray, out hit, 100) 
 			   && !ReferenceEquals(hit, null)
 			   && hit.transform.tag =="MenuButton")
 			{
 			   Application.LoadLevel(0);
+			   StatHolderScript.gameOn = false;
 			}
 			if(Physics.Raycast(ray, out hit, 100) 
 			   && !ReferenceEquals(hit, null)

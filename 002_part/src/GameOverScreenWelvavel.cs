@@ -175,7 +175,7 @@ public class GameOverScreenWelvavel : UnityEngine.MonoBehaviour
       string highscore_url = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(this.addScoreUrl, "name="), UnityEngine.WWW.EscapeURL(((string)(nameText)))), "&score="), score), "&gamename="), UnityEngine.WWW.EscapeURL(this.gamename)), "&hash="), hash);
       UnityEngine.WWW hs_post = new UnityEngine.WWW(highscore_url);
       yield return hs_post;
-      // A post that failed leaves posting open, so the next share tries again.
+      // A post that failed leaves posting open, so the share button not yet used posts again.
       if((!string.IsNullOrEmpty(hs_post.error)))
       {
         this.canPost = true;
