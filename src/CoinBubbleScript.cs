@@ -32,29 +32,29 @@ public class CoinBubbleScript : MonoBehaviour {
 			{
 				// Lane 1 is centred: x from −5 to +4 around the player, then y 8 to 24 below.
 				var newX = Random.Range(-5, 5) + monkeyRoot.transform.position.x;
-				((Transform)this.gameObject.transform).position = ((Transform)this.gameObject.transform).position = new Vector3((float)newX , ((Transform)this.gameObject.transform).position.y, ((Transform)this.gameObject.transform).position.z);
+				this.gameObject.transform.position = this.gameObject.transform.position = new Vector3(newX , this.gameObject.transform.position.y, this.gameObject.transform.position.z);
 				// The integer Range excludes 25, so the largest drop is 24.
 				var newY = monkeyRoot.transform.position.y - Random.Range(8, 25);
-				((Transform)this.gameObject.transform).position = ((Transform)this.gameObject.transform).position = new Vector3(((Transform)this.gameObject.transform).position.x , (float)newY, ((Transform)this.gameObject.transform).position.z);
+				this.gameObject.transform.position = this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x , newY, this.gameObject.transform.position.z);
 			}
 			
 			if(C1L2R3 == 2)
 			{
 				// Lane 2 is to the left: x from −20 to −11 relative to the player.
 				var newX = Random.Range(-20, -10) + monkeyRoot.transform.position.x;
-				((Transform)this.gameObject.transform).position = ((Transform)this.gameObject.transform).position = new Vector3((float)newX , ((Transform)this.gameObject.transform).position.y, ((Transform)this.gameObject.transform).position.z);
+				this.gameObject.transform.position = this.gameObject.transform.position = new Vector3(newX , this.gameObject.transform.position.y, this.gameObject.transform.position.z);
 				// Subtracting −5..14 places it from 5 above to 14 below the player.
 				var newY = monkeyRoot.transform.position.y - Random.Range(-5, 15);
-				((Transform)this.gameObject.transform).position = ((Transform)this.gameObject.transform).position = new Vector3(((Transform)this.gameObject.transform).position.x , (float)newY, ((Transform)this.gameObject.transform).position.z);
+				this.gameObject.transform.position = this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x , newY, this.gameObject.transform.position.z);
 			}
 			
 			if(C1L2R3 == 3)
 			{
 				// Lane 3 is to the right: x from +10 to +19. Its vertical rule matches lane 2.
 				var newX = Random.Range(10, 20) + monkeyRoot.transform.position.x;
-				((Transform)this.gameObject.transform).position = ((Transform)this.gameObject.transform).position = new Vector3((float)newX , ((Transform)this.gameObject.transform).position.y, ((Transform)this.gameObject.transform).position.z);
+				this.gameObject.transform.position = this.gameObject.transform.position = new Vector3(newX , this.gameObject.transform.position.y, this.gameObject.transform.position.z);
 				var newY = monkeyRoot.transform.position.y - Random.Range(-5, 15);
-				((Transform)this.gameObject.transform).position = ((Transform)this.gameObject.transform).position = new Vector3(((Transform)this.gameObject.transform).position.x , (float)newY, ((Transform)this.gameObject.transform).position.z);
+				this.gameObject.transform.position = this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x , newY, this.gameObject.transform.position.z);
 			}
 			
 		}
@@ -65,7 +65,7 @@ public class CoinBubbleScript : MonoBehaviour {
 	/// fixed.
 	/// </summary>
 	public virtual void OnCollisionEnter (Collision collision) {
-		if(((Component)collision.transform).tag == "Monkey")
+		if(collision.transform.tag == "Monkey")
 		{
 			// SendMessage calls AddCoin on the player object.
 			monkeyObject.SendMessage("AddCoin");
@@ -76,29 +76,29 @@ public class CoinBubbleScript : MonoBehaviour {
 			if(C1L2R3 == 1)
 			{
 				var newX = Random.Range(-5, 5) + monkeyRoot.transform.position.x;
-				((Transform)this.gameObject.transform).position = ((Transform)this.gameObject.transform).position = new Vector3((float)newX , ((Transform)this.gameObject.transform).position.y, ((Transform)this.gameObject.transform).position.z);
+				this.gameObject.transform.position = this.gameObject.transform.position = new Vector3(newX , this.gameObject.transform.position.y, this.gameObject.transform.position.z);
 				var newY = monkeyRoot.transform.position.y - Random.Range(8, 25);
-				((Transform)this.gameObject.transform).position = ((Transform)this.gameObject.transform).position = new Vector3(((Transform)this.gameObject.transform).position.x , (float)newY, ((Transform)this.gameObject.transform).position.z);
+				this.gameObject.transform.position = this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x , newY, this.gameObject.transform.position.z);
 			}
 			
 			if(C1L2R3 == 2)
 			{
 				var newX = Random.Range(-20, -10) + monkeyRoot.transform.position.x;
-				((Transform)this.gameObject.transform).position = ((Transform)this.gameObject.transform).position = new Vector3((float)newX , ((Transform)this.gameObject.transform).position.y, ((Transform)this.gameObject.transform).position.z);
+				this.gameObject.transform.position = this.gameObject.transform.position = new Vector3(newX , this.gameObject.transform.position.y, this.gameObject.transform.position.z);
 				var newY = monkeyRoot.transform.position.y - Random.Range(-5, 15);
-				((Transform)this.gameObject.transform).position = ((Transform)this.gameObject.transform).position = new Vector3(((Transform)this.gameObject.transform).position.x , (float)newY, ((Transform)this.gameObject.transform).position.z);
+				this.gameObject.transform.position = this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x , newY, this.gameObject.transform.position.z);
 			}
 			
 			if(C1L2R3 == 3)
 			{
 				var newX = Random.Range(10, 20) + monkeyRoot.transform.position.x;
-				((Transform)this.gameObject.transform).position = ((Transform)this.gameObject.transform).position = new Vector3((float)newX , ((Transform)this.gameObject.transform).position.y, ((Transform)this.gameObject.transform).position.z);
+				this.gameObject.transform.position = this.gameObject.transform.position = new Vector3(newX , this.gameObject.transform.position.y, this.gameObject.transform.position.z);
 				var newY = monkeyRoot.transform.position.y - Random.Range(-5, 15);
-				((Transform)this.gameObject.transform).position = ((Transform)this.gameObject.transform).position = new Vector3(((Transform)this.gameObject.transform).position.x , (float)newY, ((Transform)this.gameObject.transform).position.z);
+				this.gameObject.transform.position = this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x , newY, this.gameObject.transform.position.z);
 			}
 			
-			((AudioSource)this.audio).mute = StatHolderScript.soundoff;
-			((AudioSource)this.audio).PlayOneShot(coinDing);
+			this.audio.mute = StatHolderScript.soundoff;
+			this.audio.PlayOneShot(coinDing);
 		}
 	}
 	
