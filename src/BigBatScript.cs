@@ -41,12 +41,10 @@ public class BigBatScript : MonoBehaviour
             this.gameObject.transform.LookAt(currentMarker.transform.position);
             // Each step closes 2.5% of the remaining x gap, for example from 10 units away to
             // 9.75. Only x moves, so y and z stay as placed.
-            float num1 = Mathf.Lerp(this.gameObject.transform.position.x, currentMarker.transform.position.x, 0.025f);
+            float xPosition = Mathf.Lerp(this.gameObject.transform.position.x, currentMarker.transform.position.x, 0.025f);
             Vector3 position = this.gameObject.transform.position;
-            float num2;
-            position.x = num2 = num1;
-            Vector3 local;
-            this.gameObject.transform.position = local = position;
+            position.x = xPosition;
+            this.gameObject.transform.position = position;
         }
     }
 
