@@ -43,51 +43,39 @@ public class BlueBallScript : MonoBehaviour
         if (Vector3.Distance(this.transform.position,Camera.main.transform.position)>30) {
             if (C1L2R3 == 1){
                 // The centre lane spreads -5 to 4 in x around the monkey.
-                float num1 = UnityEngine.Random.Range(-5,5) + monkeyRoot.transform.position.x;
+                float xPosition = UnityEngine.Random.Range(-5,5) + monkeyRoot.transform.position.x;
                 Vector3 position = this.gameObject.transform.position;
-                float num2;
-                position.x = num2 = num1;
-                Vector3 local1;
-                this.gameObject.transform.position = local1 = position;
+                position.x = xPosition;
+                this.gameObject.transform.position = position;
                 // The ball lands 8 to 24 units below the monkey.
-                float num3 = monkeyRoot.transform.position.y-UnityEngine.Random.Range(8,25);
-                Vector3 position1 = this.gameObject.transform.position;
-                float num4;
-                position1.y = num4 = num3;
-                Vector3 local2;
-                this.gameObject.transform.position = local2 = position1;
+                float yPosition = monkeyRoot.transform.position.y-UnityEngine.Random.Range(8,25);
+                position = this.gameObject.transform.position;
+                position.y = yPosition;
+                this.gameObject.transform.position = position;
             }
             if (C1L2R3 == 2){
                 // The left lane sits 11 to 20 units left, and its y runs from 5 above to 14 below
                 // the monkey.
-                float num1 = UnityEngine.Random.Range(-20,-10) + monkeyRoot.transform.position.x;
+                float xPosition = UnityEngine.Random.Range(-20,-10) + monkeyRoot.transform.position.x;
                 Vector3 position = this.gameObject.transform.position;
-                float num2;
-                position.x = num2 = num1;
-                Vector3 local1;
-                this.gameObject.transform.position = local1 = position;
-                float num3 = monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15);
-                Vector3 position1 = this.gameObject.transform.position;
-                float num4;
-                position1.y = num4 = num3;
-                Vector3 local2;
-                this.gameObject.transform.position = local2 = position1;
+                position.x = xPosition;
+                this.gameObject.transform.position = position;
+                float yPosition = monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15);
+                position = this.gameObject.transform.position;
+                position.y = yPosition;
+                this.gameObject.transform.position = position;
             }
             if (C1L2R3 == 3){
                 // The right lane sits 10 to 19 units right, with the same y spread as the left
                 // lane.
-                float num1 = UnityEngine.Random.Range(10,20) + monkeyRoot.transform.position.x;
+                float xPosition = UnityEngine.Random.Range(10,20) + monkeyRoot.transform.position.x;
                 Vector3 position = this.gameObject.transform.position;
-                float num2;
-                position.x = num2 = num1;
-                Vector3 local1;
-                this.gameObject.transform.position = local1 = position;
-                float num3 = monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15);
-                Vector3 position1 = this.gameObject.transform.position;
-                float num4;
-                position1.y = num4 = num3;
-                Vector3 local2;
-                this.gameObject.transform.position = local2 = position1;
+                position.x = xPosition;
+                this.gameObject.transform.position = position;
+                float yPosition = monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15);
+                position = this.gameObject.transform.position;
+                position.y = yPosition;
+                this.gameObject.transform.position = position;
             }
         }
     }
