@@ -152,8 +152,6 @@ public class FallingMonkey : MonoBehaviour {
 	/// </summary>
 	public void OnGUI()
 	{
-		bool dd = true;
-		
 		//For My main Interfaces
 		GUI.Label(new Rect(Screen.width/2 - 128, Screen.height - 139, 256, 256),centerInterface);
 		GUI.Label(new Rect(0, -3, 160, 160), topLeftInterface);
@@ -212,7 +210,7 @@ public class FallingMonkey : MonoBehaviour {
 		}
 		
 		
-		if(messagebox == dd)
+		if(messagebox)
 		{
 			Time.timeScale = 0;
 			
@@ -225,7 +223,7 @@ public class FallingMonkey : MonoBehaviour {
 		}
 		
 		
-		if(menubox == dd)
+		if(menubox)
 		{
 			Time.timeScale = 0;
 			
@@ -339,8 +337,6 @@ public class FallingMonkey : MonoBehaviour {
 	// Use this for initialization
 	public void Start () 
 	{
-		bool gm = true;
-		
 		if(StatHolderScript.soundoff == true && StatHolderScript.musicoff == true)
 			AudioListener.volume = 0;
 		else
@@ -402,7 +398,7 @@ public class FallingMonkey : MonoBehaviour {
 				Vector3 newPosition = monkeyObject.transform.position;
 				newPosition.y = levelheli;
 				monkeyObject.transform.position = newPosition;				
-				level2Flag = gm;
+				level2Flag = true;
 			}
 			if(level == 4)
 			{
@@ -411,7 +407,7 @@ public class FallingMonkey : MonoBehaviour {
 				Vector3 newPosition = monkeyObject.transform.position;
 				newPosition.y = levelheli;
 				monkeyObject.transform.position = newPosition;				
-				level3Flag = gm;
+				level3Flag = true;
 			}
 			if(level == 5)
 			{
@@ -420,7 +416,7 @@ public class FallingMonkey : MonoBehaviour {
 				Vector3 newPosition = monkeyObject.transform.position;
 				newPosition.y = levelheli;
 				monkeyObject.transform.position = newPosition;				
-				level4Flag = gm;
+				level4Flag = true;
 			}
 			if(level == 6)
 			{
@@ -429,7 +425,7 @@ public class FallingMonkey : MonoBehaviour {
 				Vector3 newPosition = monkeyObject.transform.position;
 				newPosition.y = levelheli;
 				monkeyObject.transform.position = newPosition;
-				level5Flag = gm;
+				level5Flag = true;
 				
 			}
 			if(level == 7)
@@ -439,7 +435,7 @@ public class FallingMonkey : MonoBehaviour {
 				Vector3 newPosition = monkeyObject.transform.position;
 				newPosition.y = levelheli;
 				monkeyObject.transform.position = newPosition;
-				level6Flag = gm;
+				level6Flag = true;
 			}
 			
 			
@@ -522,8 +518,6 @@ public class FallingMonkey : MonoBehaviour {
     
 	public void FixedUpdate () 
 	{
-		bool gm = true;
-		
 		if(painCounter > 0)
 			painCounter--;
 		
@@ -683,7 +677,7 @@ public class FallingMonkey : MonoBehaviour {
 		if(level == 6 && level6Flag == false)
 			level6Flag = true;
 		
-		if(level6Flag == gm)
+		if(level6Flag)
 		{
 			
 			// Fade is sent only while levelOffset is strictly between 195 and 200. With 0.1 added
@@ -854,14 +848,14 @@ public class FallingMonkey : MonoBehaviour {
 		
 		
 		//For Background Parallax
-		float targetX1 = Mathf.Lerp(transform.position.x, monkeyObject.transform.position.x, 0.7f);
+		float targetX = Mathf.Lerp(transform.position.x, monkeyObject.transform.position.x, 0.7f);
 		Vector3 transformPosX = transform.position;
-		transformPosX.x = targetX1;
+		transformPosX.x = targetX;
 		transform.position = transformPosX;
 		
-		float targetY1 = Mathf.Lerp(transform.position.y, monkeyObject.transform.position.y, 0.7f);
+		float targetY = Mathf.Lerp(transform.position.y, monkeyObject.transform.position.y, 0.7f);
 		Vector3 transformPosY = transform.position;
-		transformPosY.y = targetY1;
+		transformPosY.y = targetY;
 		transform.position = transformPosY;
 		
 		transform.LookAt(monkeyObject.transform);
@@ -921,22 +915,22 @@ public class FallingMonkey : MonoBehaviour {
              
 			
 				// Get movement of the finger since last frame
-			Vector2 tempdoubleV2;
-			tempdoubleV2 = Input.GetTouch(0).deltaPosition;
+			Vector2 touchDelta;
+			touchDelta = Input.GetTouch(0).deltaPosition;
 			float touchThreshHold = 128;
 			
-				if(Mathf.Abs(tempdoubleV2.x) > Mathf.Abs(tempdoubleV2.y))
+				if(Mathf.Abs(touchDelta.x) > Mathf.Abs(touchDelta.y))
 					if(!(Input.GetTouch(0).position.x >= Screen.width - touchThreshHold))
 						if(!(Input.GetTouch(0).position.y <= touchThreshHold))
 						{
-							monkeyObject.rigidbody.AddForce(new Vector3(tempdoubleV2.x * 200, 0, 0));
+							monkeyObject.rigidbody.AddForce(new Vector3(touchDelta.x * 200, 0, 0));
 						}
 				
 				
-				if(Mathf.Abs(tempdoubleV2.y) > Mathf.Abs(tempdoubleV2.x))
+				if(Mathf.Abs(touchDelta.y) > Mathf.Abs(touchDelta.x))
 					if(!(Input.GetTouch(0).position.x >= Screen.width - touchThreshHold))
 						if(!(Input.GetTouch(0).position.y <= touchThreshHold))
-							monkeyObject.rigidbody.AddForce(new Vector3(0, tempdoubleV2.y * 100/2, 0));
+							monkeyObject.rigidbody.AddForce(new Vector3(0, touchDelta.y * 100/2, 0));
 				
 			}
 		
