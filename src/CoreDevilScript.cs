@@ -145,13 +145,13 @@ public class CoreDevilScript : MonoBehaviour
     }
 
     public virtual void CreateFireball() {
-        FireballTossScript shootyClass = gameObject.GetComponentInChildren<FireballTossScript>();
-        shootyClass.SummonFireball();
+        FireballTossScript fireballToss = gameObject.GetComponentInChildren<FireballTossScript>();
+        fireballToss.SummonFireball();
     }
 
     public virtual void CreateChargeEffect() {
-        FireballTossScript shootyClass = gameObject.GetComponentInChildren<FireballTossScript>();
-        shootyClass.CreateAtomEffect();
+        FireballTossScript fireballToss = gameObject.GetComponentInChildren<FireballTossScript>();
+        fireballToss.CreateAtomEffect();
     }
 
     public virtual void FaceChargePound() {
@@ -335,19 +335,19 @@ public class CoreDevilScript : MonoBehaviour
 
                     poundCounter--;
 
-                    var yinachauel = Mathf.Lerp(Camera.main.transform.position.x, 0.0f, 0.1f);
+                    var xPosition = Mathf.Lerp(Camera.main.transform.position.x, 0.0f, 0.1f);
                     Vector3 camPosition = Camera.main.transform.position;
-                    camPosition.x = yinachauel;
+                    camPosition.x = xPosition;
                     Camera.main.transform.position = camPosition;
 
-                    var yanchaulo = Mathf.Lerp(Camera.main.transform.position.y, 49.7f, 0.1f);
+                    var yPosition = Mathf.Lerp(Camera.main.transform.position.y, 49.7f, 0.1f);
                     camPosition = Camera.main.transform.position;
-                    camPosition.y = yanchaulo;
+                    camPosition.y = yPosition;
                     Camera.main.transform.position = camPosition;
 
-                    var ahtinachoo = Mathf.Lerp(Camera.main.transform.position.z, 121.0f, 0.1f);
+                    var zPosition = Mathf.Lerp(Camera.main.transform.position.z, 121.0f, 0.1f);
                     camPosition = Camera.main.transform.position;
-                    camPosition.z = ahtinachoo;
+                    camPosition.z = zPosition;
                     Camera.main.transform.position = camPosition;
                 } 
 
