@@ -182,11 +182,11 @@ public class CoreLevelScript : MonoBehaviour
                 var touch = Input.GetTouch(0);
 
                 if(touch.phase == TouchPhase.Moved) {
-                    var toucherino = Input.GetTouch(0).deltaPosition;
+                    var touchDelta = Input.GetTouch(0).deltaPosition;
 
                     // Whichever swipe axis is larger wins. A move with equal x and y does nothing.
-                    if(Mathf.Abs(toucherino.x) > Mathf.Abs(toucherino.y)) {
-                        if(toucherino.x > 0) {
+                    if(Mathf.Abs(touchDelta.x) > Mathf.Abs(touchDelta.y)) {
+                        if(touchDelta.x > 0) {
                             lTurnFlag = false;
                             rTurnFlag = true;
                         }
@@ -197,14 +197,14 @@ public class CoreLevelScript : MonoBehaviour
                         }
                     }
 
-                   if(Mathf.Abs(toucherino.y) > Mathf.Abs(toucherino.x)) {
-                        if(toucherino.y > 0 && jumpTimer == 0) {
+                   if(Mathf.Abs(touchDelta.y) > Mathf.Abs(touchDelta.x)) {
+                        if(touchDelta.y > 0 && jumpTimer == 0) {
                             jumpTimer = 36;
                             pingDong.animation.CrossFade("Jump", 0.2f);
                             jumpFlag = true;
                         }
 
-                        else if(toucherino.y < 0 && jumpTimer == 0) {
+                        else if(touchDelta.y < 0 && jumpTimer == 0) {
                             jumpTimer = 30;
                             pingDong.animation.CrossFade("Roll", 0.2f);
                             rollFlag = true;
