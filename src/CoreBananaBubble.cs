@@ -42,7 +42,7 @@ public class CoreBananaBubble : MonoBehaviour {
 	}
 	
 	public virtual void OnCollisionEnter (Collision collision) {
-		if(((Component)collision.transform).tag == "Monkey")
+		if(collision.transform.tag == "Monkey")
 		{
 			GameObject newAid = (GameObject)Instantiate(firstAid, this.gameObject.transform.position, this.gameObject.transform.rotation);
 			Destroy (newAid, 2);
@@ -50,8 +50,8 @@ public class CoreBananaBubble : MonoBehaviour {
 			// plays at this point on a source of its own, which outlives the bubble.
 			Destroy (this.gameObject);
 			
-			((AudioSource)this.audio).mute = StatHolderScript.soundoff;
-			if(!((AudioSource)this.audio).mute) AudioSource.PlayClipAtPoint(eatSound, this.gameObject.transform.position);
+			this.audio.mute = StatHolderScript.soundoff;
+			if(!this.audio.mute) AudioSource.PlayClipAtPoint(eatSound, this.gameObject.transform.position);
 		}
 	}
 }

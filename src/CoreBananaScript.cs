@@ -18,7 +18,7 @@ public class CoreBananaScript : MonoBehaviour {
 	}
 	
 	public virtual void OnCollisionEnter (Collision collision) {
-		if(((Component)collision.transform).tag == "Monkey")
+		if(collision.transform.tag == "Monkey")
 		{
 			// Only objects tagged "Monkey" remove it. Other collisions do nothing.
 			Destroy (this.gameObject);

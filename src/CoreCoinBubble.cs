@@ -38,15 +38,15 @@ public class CoreCoinBubble : MonoBehaviour {
 	}
 	
 	public virtual void OnCollisionEnter (Collision collision) {
-		if(((Component)collision.transform).tag == "Monkey")
+		if(collision.transform.tag == "Monkey")
 		{
 			GameObject coinEffect = (GameObject)Instantiate(coinParticle, this.gameObject.transform.position, this.gameObject.transform.rotation);
 			// The particle effect is removed after one second.
 			Destroy (coinEffect, 1);
 			Destroy (this.gameObject);
 			
-			((AudioSource)this.audio).mute = StatHolderScript.soundoff;
-			if(!((AudioSource)this.audio).mute) AudioSource.PlayClipAtPoint(coinSound, this.gameObject.transform.position);
+			this.audio.mute = StatHolderScript.soundoff;
+			if(!this.audio.mute) AudioSource.PlayClipAtPoint(coinSound, this.gameObject.transform.position);
 		}
 	}
 }
