@@ -53,7 +53,7 @@ public class BubbleInitiation : MonoBehaviour {
 		currentNewLife.monkeyObject = monkeyObject;
 		// The integer Random.Range excludes its upper bound, so this gives lane 1 or 2, never 3.
 		currentNewLife.C1L2R3 = Random.Range(1, 3);
-		((AudioSource)currentNewLife.audio).mute = StatHolderScript.soundoff;
+		currentNewLife.audio.mute = StatHolderScript.soundoff;
 		
 		// Read before the loop because every enemy and hazard branch depends on it. A level
 		// outside 1–6 spawns no enemies or hazards, only the shared pickups.
@@ -85,7 +85,7 @@ public class BubbleInitiation : MonoBehaviour {
 						TobyScript currentAstroCave = (TobyScript)astroCave.GetComponent(typeof(TobyScript));
 						currentAstroCave.monkeyObject = monkeyObject;
 						currentAstroCave.C1L2R3 = C1L2R3;
-						((AudioSource)currentAstroCave.audio).mute = StatHolderScript.soundoff;
+						currentAstroCave.audio.mute = StatHolderScript.soundoff;
 					}
 					else
 					{
@@ -96,7 +96,7 @@ public class BubbleInitiation : MonoBehaviour {
 						PeopleEaterScript currentPeopleCave = (PeopleEaterScript)peopleCave.GetComponent(typeof(PeopleEaterScript));
 						currentPeopleCave.monkeyObject = monkeyObject;
 						currentPeopleCave.C1L2R3 = C1L2R3;
-						((AudioSource)currentPeopleCave.audio).mute = StatHolderScript.soundoff;
+						currentPeopleCave.audio.mute = StatHolderScript.soundoff;
 					}
 				}
 				else if(level == 2)
@@ -105,7 +105,7 @@ public class BubbleInitiation : MonoBehaviour {
 					SpikeBallScript currentSpikeCave = (SpikeBallScript)spikeCave.GetComponent(typeof(SpikeBallScript));
 					currentSpikeCave.monkeyObject = monkeyObject;
 					currentSpikeCave.C1L2R3 = C1L2R3;
-					((AudioSource)currentSpikeCave.audio).mute = StatHolderScript.soundoff;
+					currentSpikeCave.audio.mute = StatHolderScript.soundoff;
 				}
 				else if(level == 3)
 				{
@@ -114,7 +114,7 @@ public class BubbleInitiation : MonoBehaviour {
 					// player reference is assigned here.
 					TikimanScript currentTikiCave = (TikimanScript)tikiCave.GetComponentInChildren(typeof(TikimanScript));
 					currentTikiCave.C1L2R3 = C1L2R3;
-					((AudioSource)currentTikiCave.audio).mute = StatHolderScript.soundoff;
+					currentTikiCave.audio.mute = StatHolderScript.soundoff;
 				}
 				else if(level == 4)
 				{
@@ -122,7 +122,7 @@ public class BubbleInitiation : MonoBehaviour {
 					dudeCave.transform.Rotate(0, Random.Range(150, 210), 0);
 					GeoBroScript currentDudeCave = (GeoBroScript)dudeCave.GetComponentInChildren(typeof(GeoBroScript));
 					currentDudeCave.C1L2R3 = C1L2R3;
-					((AudioSource)currentDudeCave.audio).mute = StatHolderScript.soundoff;
+					currentDudeCave.audio.mute = StatHolderScript.soundoff;
 				}
 				else if(level == 5)
 				{
@@ -131,7 +131,7 @@ public class BubbleInitiation : MonoBehaviour {
 					currentSnakeCave.C1L2R3 = C1L2R3;
 					// The snake receives the player object through camHolder, not monkeyObject.
 					currentSnakeCave.camHolder = monkeyObject;
-					((AudioSource)currentSnakeCave.audio).mute = StatHolderScript.soundoff;
+					currentSnakeCave.audio.mute = StatHolderScript.soundoff;
 				}
 				else if(level == 6)
 				{
@@ -140,7 +140,7 @@ public class BubbleInitiation : MonoBehaviour {
 					NewSnakeScript currentSnakeCave = (NewSnakeScript)snakeCave.GetComponentInChildren(typeof(NewSnakeScript));
 					currentSnakeCave.C1L2R3 = C1L2R3;
 					currentSnakeCave.camHolder = monkeyObject;
-					((AudioSource)currentSnakeCave.audio).mute = StatHolderScript.soundoff;
+					currentSnakeCave.audio.mute = StatHolderScript.soundoff;
 				}
 			}
 			
@@ -152,7 +152,7 @@ public class BubbleInitiation : MonoBehaviour {
 					SatBombScript currentSatCave = (SatBombScript)satCave.GetComponent(typeof(SatBombScript));
 					currentSatCave.monkeyObject = monkeyObject;
 					currentSatCave.C1L2R3 = C1L2R3;
-					((AudioSource)currentSatCave.audio).mute = StatHolderScript.soundoff;
+					currentSatCave.audio.mute = StatHolderScript.soundoff;
 				}
 				else if(level == 2)
 				{
@@ -160,7 +160,7 @@ public class BubbleInitiation : MonoBehaviour {
 					BombScript currentNewBomb = (BombScript)newBomb.GetComponent(typeof(BombScript));
 					currentNewBomb.monkeyObject = monkeyObject;
 					currentNewBomb.C1L2R3 = C1L2R3;
-					((AudioSource)currentNewBomb.audio).mute = StatHolderScript.soundoff;
+					currentNewBomb.audio.mute = StatHolderScript.soundoff;
 				}
 				else if(level == 3)
 				{
@@ -169,7 +169,7 @@ public class BubbleInitiation : MonoBehaviour {
 					FlamBombScript currentFlamCave = (FlamBombScript)flamCave.GetComponent(typeof(FlamBombScript));
 					currentFlamCave.monkeyObject = monkeyObject;
 					currentFlamCave.C1L2R3 = C1L2R3;
-					((AudioSource)currentFlamCave.audio).mute = StatHolderScript.soundoff;
+					currentFlamCave.audio.mute = StatHolderScript.soundoff;
 				}
 				else if(level == 4)
 				{
@@ -177,7 +177,7 @@ public class BubbleInitiation : MonoBehaviour {
 					FrogBombScript currentFrogCave = (FrogBombScript)frogCave.GetComponent(typeof(FrogBombScript));
 					currentFrogCave.monkeyObject = monkeyObject;
 					currentFrogCave.C1L2R3 = C1L2R3;
-					((AudioSource)currentFrogCave.audio).mute = StatHolderScript.soundoff;
+					currentFrogCave.audio.mute = StatHolderScript.soundoff;
 				}
 				else if(level == 5)
 				{
@@ -188,7 +188,7 @@ public class BubbleInitiation : MonoBehaviour {
 					FireballBombScript currentRockCave = (FireballBombScript)rockCave.GetComponent(typeof(FireballBombScript));
 					currentRockCave.monkeyObject = monkeyObject;
 					currentRockCave.C1L2R3 = C1L2R3;
-					((AudioSource)currentRockCave.audio).mute = StatHolderScript.soundoff;
+					currentRockCave.audio.mute = StatHolderScript.soundoff;
 				}
 				else if(level == 6)
 				{
@@ -196,7 +196,7 @@ public class BubbleInitiation : MonoBehaviour {
 					FireballBombScript currentRockCave = (FireballBombScript)rockCave.GetComponent(typeof(FireballBombScript));
 					currentRockCave.monkeyObject = monkeyObject;
 					currentRockCave.C1L2R3 = C1L2R3;
-					((AudioSource)currentRockCave.audio).mute = StatHolderScript.soundoff;
+					currentRockCave.audio.mute = StatHolderScript.soundoff;
 				}
 			}
 			
@@ -206,7 +206,7 @@ public class BubbleInitiation : MonoBehaviour {
 				ArmorScript currentAmrCave = (ArmorScript)amrCave.GetComponent(typeof(ArmorScript));
 				currentAmrCave.monkeyObject = monkeyObject;
 				currentAmrCave.C1L2R3 = C1L2R3;
-				((AudioSource)currentAmrCave.audio).mute = StatHolderScript.soundoff;
+				currentAmrCave.audio.mute = StatHolderScript.soundoff;
 			}
 			
 			if(i>=25 && i<30)
@@ -215,7 +215,7 @@ public class BubbleInitiation : MonoBehaviour {
 				HealthScript currentHthCave = (HealthScript)hthCave.GetComponent(typeof(HealthScript));
 				currentHthCave.monkeyObject = monkeyObject;
 				currentHthCave.C1L2R3 = C1L2R3;
-				((AudioSource)currentHthCave.audio).mute = StatHolderScript.soundoff;
+				currentHthCave.audio.mute = StatHolderScript.soundoff;
 			}
 			
 			if(i>=30 && i<60)
@@ -224,7 +224,7 @@ public class BubbleInitiation : MonoBehaviour {
 				CoinBubbleScript currentCoinCave = (CoinBubbleScript)coinCave.GetComponent(typeof(CoinBubbleScript));
 				currentCoinCave.monkeyObject = monkeyObject;
 				currentCoinCave.C1L2R3 = C1L2R3;
-				((AudioSource)currentCoinCave.audio).mute = StatHolderScript.soundoff;
+				currentCoinCave.audio.mute = StatHolderScript.soundoff;
 			}
 			
 			// Covers every remaining index through 98.
@@ -234,7 +234,7 @@ public class BubbleInitiation : MonoBehaviour {
 				BlueBallScript currentBlueCave = (BlueBallScript)blueCave.GetComponent(typeof(BlueBallScript));
 				currentBlueCave.monkeyObject = monkeyObject;
 				currentBlueCave.C1L2R3 = C1L2R3;
-				((AudioSource)currentBlueCave.audio).mute = StatHolderScript.soundoff;
+				currentBlueCave.audio.mute = StatHolderScript.soundoff;
 			}					
 		}
 	}
