@@ -67,62 +67,62 @@ public class BombScript : MonoBehaviour
         // depth.
         if (Vector3.Distance(this.transform.position,Camera.main.transform.position)>30) {
             if (C1L2R3 == 1){
-                float num1 = UnityEngine.Random.Range(-10,10) + monkeyRoot.transform.position.x;
+                float xPosition = UnityEngine.Random.Range(-10,10) + monkeyRoot.transform.position.x;
                 Vector3 position = this.gameObject.transform.position;
                 float num2;
-                position.x = num2 = num1;
+                position.x = num2 = xPosition;
                 Vector3 local1;
                 this.gameObject.transform.position = local1 = position;
-                float num3 = monkeyRoot.transform.position.y-UnityEngine.Random.Range(8,25);
+                float yPosition = monkeyRoot.transform.position.y-UnityEngine.Random.Range(8,25);
                 Vector3 position1 = this.gameObject.transform.position;
                 float num4;
-                position1.y = num4 = num3;
+                position1.y = num4 = yPosition;
                 Vector3 local2;
                 this.gameObject.transform.position = local2 = position1;
-                float num5 = -30.6f;
+                float zPosition = -30.6f;
                 Vector3 position2 = this.gameObject.transform.position;
                 float num6;
-                position2.z = num6 = num5;
+                position2.z = num6 = zPosition;
                 Vector3 local3;
                 this.gameObject.transform.position = local3 = position2;
             }
             if (C1L2R3 == 2){
-                float num1 = UnityEngine.Random.Range(-20,-10) + monkeyRoot.transform.position.x;
+                float xPosition = UnityEngine.Random.Range(-20,-10) + monkeyRoot.transform.position.x;
                 Vector3 position = this.gameObject.transform.position;
                 float num2;
-                position.x = num2 = num1;
+                position.x = num2 = xPosition;
                 Vector3 local1;
                 this.gameObject.transform.position = local1 = position;
-                float num3 = monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15);
+                float yPosition = monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15);
                 Vector3 position1 = this.gameObject.transform.position;
                 float num4;
-                position1.y = num4 = num3;
+                position1.y = num4 = yPosition;
                 Vector3 local2;
                 this.gameObject.transform.position = local2 = position1;
-                float num5 = -30.6f;
+                float zPosition = -30.6f;
                 Vector3 position2 = this.gameObject.transform.position;
                 float num6;
-                position2.z = num6 = num5;
+                position2.z = num6 = zPosition;
                 Vector3 local3;
                 this.gameObject.transform.position = local3 = position2;
             }
             if (C1L2R3 == 3){
-                float num1 = UnityEngine.Random.Range(10,20) + monkeyRoot.transform.position.x;
+                float xPosition = UnityEngine.Random.Range(10,20) + monkeyRoot.transform.position.x;
                 Vector3 position = this.gameObject.transform.position;
                 float num2;
-                position.x = num2 = num1;
+                position.x = num2 = xPosition;
                 Vector3 local1;
                 this.gameObject.transform.position = local1 = position;
-                float num3 = monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15);
+                float yPosition = monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15);
                 Vector3 position1 = this.gameObject.transform.position;
                 float num4;
-                position1.y = num4 = num3;
+                position1.y = num4 = yPosition;
                 Vector3 local2;
                 this.gameObject.transform.position = local2 = position1;
-                float num5 = -30.6f;
+                float zPosition = -30.6f;
                 Vector3 position2 = this.gameObject.transform.position;
                 float num6;
-                position2.z = num6 = num5;
+                position2.z = num6 = zPosition;
                 Vector3 local3;
                 this.gameObject.transform.position = local3 = position2;
             }
@@ -164,66 +164,66 @@ public class BombScript : MonoBehaviour
             if (C1L2R3 == 1){
                 // gameObject1 is RUpperArm at this point, so the bomb is re-placed around the arm
                 // rather than monkeyRoot. The centre lane spreads -5 to 4 in x.
-                float num1 = UnityEngine.Random.Range(-5,5) + gameObject1.transform.position.x;
+                float xPosition = UnityEngine.Random.Range(-5,5) + gameObject1.transform.position.x;
                 Vector3 position = this.gameObject.transform.position;
                 float num2;
-                position.x = num2 = num1;
+                position.x = num2 = xPosition;
                 Vector3 local1;
                 this.gameObject.transform.position = local1 = position;
                 // The bomb lands 8 to 24 units below the arm.
-                float num3 = gameObject1.transform.position.y-UnityEngine.Random.Range(8,25);
+                float yPosition = gameObject1.transform.position.y-UnityEngine.Random.Range(8,25);
                 Vector3 position1 = this.gameObject.transform.position;
                 float num4;
-                position1.y = num4 = num3;
+                position1.y = num4 = yPosition;
                 Vector3 local2;
                 this.gameObject.transform.position = local2 = position1;
-                float num5 = -30.6f;
+                float zPosition = -30.6f;
                 Vector3 position2 = this.gameObject.transform.position;
                 float num6;
-                position2.z = num6 = num5;
+                position2.z = num6 = zPosition;
                 Vector3 local3;
                 this.gameObject.transform.position = local3 = position2;
             }
             if (C1L2R3 == 2){
                 // The left lane sits 11 to 20 units left of the arm, with y from 5 above to 14
                 // below it.
-                float num1 = UnityEngine.Random.Range(-20,-10) + gameObject1.transform.position.x;
+                float xPosition = UnityEngine.Random.Range(-20,-10) + gameObject1.transform.position.x;
                 Vector3 position = this.gameObject.transform.position;
                 float num2;
-                position.x = num2 = num1;
+                position.x = num2 = xPosition;
                 Vector3 local1;
                 this.gameObject.transform.position = local1 = position;
-                float num3 = gameObject1.transform.position.y - UnityEngine.Random.Range(-5, 15);
+                float yPosition = gameObject1.transform.position.y - UnityEngine.Random.Range(-5, 15);
                 Vector3 position1 = this.gameObject.transform.position;
                 float num4;
-                position1.y = num4 = num3;
+                position1.y = num4 = yPosition;
                 Vector3 local2;
                 this.gameObject.transform.position = local2 = position1;
-                float num5 = -30.6f;
+                float zPosition = -30.6f;
                 Vector3 position2 = this.gameObject.transform.position;
                 float num6;
-                position2.z = num6 = num5;
+                position2.z = num6 = zPosition;
                 Vector3 local3;
                 this.gameObject.transform.position = local3 = position2;
             }
             if (C1L2R3 == 3){
                 // The right lane sits 10 to 19 units right of the arm, with the same y spread.
-                float num1 = UnityEngine.Random.Range(10,20) + gameObject1.transform.position.x;
+                float xPosition = UnityEngine.Random.Range(10,20) + gameObject1.transform.position.x;
                 Vector3 position = this.gameObject.transform.position;
                 float num2;
-                position.x = num2 = num1;
+                position.x = num2 = xPosition;
                 Vector3 local1;
                 this.gameObject.transform.position = local1 = position;
-                float num3 = gameObject1.transform.position.y - UnityEngine.Random.Range(-5, 15);
+                float yPosition = gameObject1.transform.position.y - UnityEngine.Random.Range(-5, 15);
                 Vector3 position1 = this.gameObject.transform.position;
                 float num4;
-                position1.y = num4 = num3;
+                position1.y = num4 = yPosition;
                 Vector3 local2;
                 this.gameObject.transform.position = local2 = position1;
-                float num5 = -30.6f;
+                float zPosition = -30.6f;
                 Vector3 position2 = this.gameObject.transform.position;
                 float num6;
-                position2.z = num6 = num5;
+                position2.z = num6 = zPosition;
                 Vector3 local3;
                 this.gameObject.transform.position = local3 = position2;
             }
