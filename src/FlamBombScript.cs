@@ -46,36 +46,36 @@ public class FlamBombScript : MonoBehaviour
             // from the monkey root, with maximums excluded by the integer Random.Range.
             if(C1L2R3 == 1){
                 float newX = Random.Range(-5,5) + monkeyRoot.transform.position.x;
-                Vector3 wtf = gameObject.transform.position;
-                wtf.x = newX;
-                gameObject.transform.position = wtf;
+                Vector3 withNewX = gameObject.transform.position;
+                withNewX.x = newX;
+                gameObject.transform.position = withNewX;
 
                 float newY = monkeyRoot.transform.position.y - Random.Range(8,25);
-                Vector3 holylol = gameObject.transform.position;
-                holylol.y = newY;
-                gameObject.transform.position = holylol;
+                Vector3 withNewY = gameObject.transform.position;
+                withNewY.y = newY;
+                gameObject.transform.position = withNewY;
             }
             if(C1L2R3 == 2){
                 float newX1 = Random.Range(-20,-10) + monkeyRoot.transform.position.x;
-                Vector3 lmao = gameObject.transform.position;
-                lmao.x = newX1;
-                gameObject.transform.position = lmao;
+                Vector3 withNewX = gameObject.transform.position;
+                withNewX.x = newX1;
+                gameObject.transform.position = withNewX;
 
                 float newY1 = monkeyRoot.transform.position.y - Random.Range(-5,15);
-                Vector3 omg = gameObject.transform.position;
-                omg.y = newY1;
-                gameObject.transform.position = omg;
+                Vector3 withNewY = gameObject.transform.position;
+                withNewY.y = newY1;
+                gameObject.transform.position = withNewY;
             }
             if(C1L2R3 == 3){
                 float newX2 = Random.Range(10,20) + monkeyRoot.transform.position.x;
-                Vector3 omfg = gameObject.transform.position;
-                omfg.x = newX2;
-                gameObject.transform.position = omfg;
+                Vector3 withNewX = gameObject.transform.position;
+                withNewX.x = newX2;
+                gameObject.transform.position = withNewX;
 
                 float newY2 = monkeyRoot.transform.position.y - Random.Range(-5,15);
-                Vector3 lmfao = gameObject.transform.position;
-                lmfao.y = newY2;
-                gameObject.transform.position = lmfao;
+                Vector3 withNewY = gameObject.transform.position;
+                withNewY.y = newY2;
+                gameObject.transform.position = withNewY;
             }
         }
     }
@@ -116,36 +116,36 @@ public class FlamBombScript : MonoBehaviour
             // monkeyRTF now refers to RUpperArm, so the respawn is centred on it.
             if(C1L2R3 == 1){
                 float newX3 = Random.Range(-5,5) + monkeyRTF.transform.position.x;
-                Vector3 wtfxx = gameObject.transform.position;
-                wtfxx.x = newX3;
-                gameObject.transform.position = wtfxx;
+                Vector3 withNewX = gameObject.transform.position;
+                withNewX.x = newX3;
+                gameObject.transform.position = withNewX;
 
                 float newY3 = monkeyRTF.transform.position.y - Random.Range(8,25);
-                Vector3 holylolxx = gameObject.transform.position;
-                holylolxx.y = newY3;
-                gameObject.transform.position = holylolxx;
+                Vector3 withNewY = gameObject.transform.position;
+                withNewY.y = newY3;
+                gameObject.transform.position = withNewY;
             }
             if(C1L2R3 == 2){
                 float newX4 = Random.Range(-20,-10) + monkeyRTF.transform.position.x;
-                Vector3 lmaoxx = gameObject.transform.position;
-                lmaoxx.x = newX4;
-                gameObject.transform.position = lmaoxx;
+                Vector3 withNewX = gameObject.transform.position;
+                withNewX.x = newX4;
+                gameObject.transform.position = withNewX;
 
                 float newY4 = monkeyRTF.transform.position.y - Random.Range(-5,15);
-                Vector3 omgxx = gameObject.transform.position;
-                omgxx.y = newY4;
-                gameObject.transform.position = omgxx;
+                Vector3 withNewY = gameObject.transform.position;
+                withNewY.y = newY4;
+                gameObject.transform.position = withNewY;
             }
             if(C1L2R3 == 3){
                 float newX5 = Random.Range(10,20) + monkeyRTF.transform.position.x;
-                Vector3 omfgxx = gameObject.transform.position;
-                omfgxx.x = newX5;
-                gameObject.transform.position = omfgxx;
+                Vector3 withNewX = gameObject.transform.position;
+                withNewX.x = newX5;
+                gameObject.transform.position = withNewX;
 
                 float newY5 = monkeyRTF.transform.position.y - Random.Range(-5,15);
-                Vector3 lmfaoxx = gameObject.transform.position;
-                lmfaoxx.y = newY5;
-                gameObject.transform.position = lmfaoxx;
+                Vector3 withNewY = gameObject.transform.position;
+                withNewY.y = newY5;
+                gameObject.transform.position = withNewY;
             }
 
             audio.mute = StatHolderScript.soundoff;
