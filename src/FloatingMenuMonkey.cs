@@ -73,21 +73,21 @@ public class FloatingMenuMonkey : MonoBehaviour
                 fDistance = Random.Range(1,2);
             }else{
                 float newY = gameObject.transform.position.y - 0.01f;
-                Vector3 moariZ = gameObject.transform.position;
-                moariZ.y = newY;
-                gameObject.transform.position = moariZ;
+                Vector3 position = gameObject.transform.position;
+                position.y = newY;
+                gameObject.transform.position = position;
             }
         }else if (goingUp == false){
-            float currentY1 = gameObject.transform.position.y;
-            if (currentY1 >= 2.5f)
+            float currentY = gameObject.transform.position.y;
+            if (currentY >= 2.5f)
             { // if it went past a defined value, say go the other way
                 goingUp = true;
                 fDistance = Random.Range(1,2);
             }else{
-                float newY1 = gameObject.transform.position.y + 0.01f;
-                Vector3 moariZ1 = gameObject.transform.position;
-                moariZ1.y = newY1;
-                gameObject.transform.position = moariZ1;
+                float newY = gameObject.transform.position.y + 0.01f;
+                Vector3 position = gameObject.transform.position;
+                position.y = newY;
+                gameObject.transform.position = position;
             }
         }
     }
