@@ -62,8 +62,6 @@ public class EarthDestructionScript : MonoBehaviour
   {
 
 
-    bool logedIn = true;
-
     string token = FacebookAndroid.getAccessToken();
     bool sessionvalid = FacebookAndroid.isSessionValid();
     bool tweetsessionvalid = TwitterAndroid.isLoggedIn();
@@ -88,7 +86,7 @@ public class EarthDestructionScript : MonoBehaviour
 
 
     }
-    if(fbloggedin == true && sessionvalid == logedIn && !fbmesgsent)
+    if(fbloggedin == true && sessionvalid && !fbmesgsent)
     {
       fbloggedin = false;
               
@@ -96,7 +94,7 @@ public class EarthDestructionScript : MonoBehaviour
 
     }
 
-    if(tweetloggedin == true && tweetsessionvalid == logedIn && !tweetmesgsent)
+    if(tweetloggedin == true && tweetsessionvalid && !tweetmesgsent)
     {
       tweetloggedin = false;
 
@@ -209,7 +207,7 @@ public class EarthDestructionScript : MonoBehaviour
       GameObject theBoom = (GameObject)Instantiate (boom, theEarth.transform.position, theEarth.transform.rotation); 
       GameObject pingDongWho = (GameObject)Instantiate (pingDong, new Vector3(0, 0, -92), theEarth.transform.rotation); 
 
-      FaceThePoint ftp = (FaceThePoint)Camera.main.GetComponent(typeof(FaceThePoint)) as FaceThePoint;
+      FaceThePoint ftp = (FaceThePoint)Camera.main.GetComponent(typeof(FaceThePoint));
 
 
       ftp.anObject = pingDongWho;
@@ -382,12 +380,11 @@ public class EarthDestructionScript : MonoBehaviour
 
   public virtual void facebooklogedIn()
   {
-    bool logedIn = true;
     fbloggedin = false;
     string token = FacebookAndroid.getAccessToken();
     bool sessionvalid = FacebookAndroid.isSessionValid();
 
-    if(sessionvalid == logedIn)
+    if(sessionvalid)
     {
       fbloggedin = false;
               
@@ -398,10 +395,9 @@ public class EarthDestructionScript : MonoBehaviour
 
   public virtual void tweetShare()
   {
-    bool logedIn = true;
     bool tweetsessionvalid = TwitterAndroid.isLoggedIn();
 
-    if(tweetsessionvalid == logedIn)
+    if(tweetsessionvalid)
     {
 
       messagebox = true;
