@@ -42,7 +42,7 @@ public class GameOverScreenWelvavel : UnityEngine.MonoBehaviour
   
   public UnityEngine.GameObject holderOfTheStats;
   
-  private object ray;
+  private UnityEngine.Ray ray;
   
   private int feetfallen;
   
@@ -53,32 +53,31 @@ public class GameOverScreenWelvavel : UnityEngine.MonoBehaviour
   public string secretKey = "YOUR_SECRET_KEY";
   public virtual void OnGUI()
   {
-    bool isItLogedIn = true;
     string accessToken = FacebookAndroid.getAccessToken();
     bool isLoggedInStatus = FacebookAndroid.isSessionValid();
     bool isTwitterLoggedIn = TwitterAndroid.isLoggedIn();
-    UnityEngine.GUI.Label(new UnityEngine.Rect(((float)(UnityEngine.Screen.width - 300)), ((float)(UnityEngine.Screen.height / 2 - 96)), 256F, 64F), ((object)(this.feetfallen)).ToString(), this.myOtherGUI);
-    UnityEngine.GUI.Label(new UnityEngine.Rect(((float)(UnityEngine.Screen.width - 300)), ((float)(UnityEngine.Screen.height / 2 - 64)), 256F, 64F), ((object)(this.coinscollected)).ToString(), this.myOtherGUI);
-    UnityEngine.GUI.Label(new UnityEngine.Rect(((float)(UnityEngine.Screen.width - 300)), ((float)(UnityEngine.Screen.height / 2 - 32)), 256F, 64F), ((object)(this.totalScore)).ToString(), this.myOtherGUI);
-    UnityEngine.GUI.Label(new UnityEngine.Rect(32F, ((float)(UnityEngine.Screen.height / 2 - 90)), 256F, 64F), "Feet Fallen:", this.myGUIStyle);
-    UnityEngine.GUI.Label(new UnityEngine.Rect(32F, ((float)(UnityEngine.Screen.height / 2 - 58)), 256F, 64F), "Coins Collected:", this.myGUIStyle);
-    UnityEngine.GUI.Label(new UnityEngine.Rect(32F, ((float)(UnityEngine.Screen.height / 2 - 26)), 256F, 64F), "Total Score:", this.myGUIStyle);
-    UnityEngine.GUI.Label(new UnityEngine.Rect(32F, ((float)(UnityEngine.Screen.height / 2 + 6)), 256F, 64F), "Your name:", this.myGUIStyle);
-    this.username = UnityEngine.GUI.TextField(new UnityEngine.Rect(((float)(UnityEngine.Screen.width - 145)), ((float)(UnityEngine.Screen.height / 2 + 6)), 110F, 25F), this.username);
-    if((fbloggedin == isItLogedIn) && (isLoggedInStatus == isItLogedIn) && (fbmesgsent != true))
+    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width - 300, UnityEngine.Screen.height / 2 - 96, 256F, 64F), this.feetfallen.ToString(), this.myOtherGUI);
+    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width - 300, UnityEngine.Screen.height / 2 - 64, 256F, 64F), this.coinscollected.ToString(), this.myOtherGUI);
+    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width - 300, UnityEngine.Screen.height / 2 - 32, 256F, 64F), this.totalScore.ToString(), this.myOtherGUI);
+    UnityEngine.GUI.Label(new UnityEngine.Rect(32F, UnityEngine.Screen.height / 2 - 90, 256F, 64F), "Feet Fallen:", this.myGUIStyle);
+    UnityEngine.GUI.Label(new UnityEngine.Rect(32F, UnityEngine.Screen.height / 2 - 58, 256F, 64F), "Coins Collected:", this.myGUIStyle);
+    UnityEngine.GUI.Label(new UnityEngine.Rect(32F, UnityEngine.Screen.height / 2 - 26, 256F, 64F), "Total Score:", this.myGUIStyle);
+    UnityEngine.GUI.Label(new UnityEngine.Rect(32F, UnityEngine.Screen.height / 2 + 6, 256F, 64F), "Your name:", this.myGUIStyle);
+    this.username = UnityEngine.GUI.TextField(new UnityEngine.Rect(UnityEngine.Screen.width - 145, UnityEngine.Screen.height / 2 + 6, 110F, 25F), this.username);
+    if(fbloggedin && isLoggedInStatus && !fbmesgsent)
     {
       fbloggedin = false;
       facebooklogedIn();
     }
-    if(tweetloggedin == isItLogedIn && isTwitterLoggedIn == isItLogedIn && tweetmesgsent != true)
+    if(tweetloggedin && isTwitterLoggedIn && !tweetmesgsent)
     {
       tweetloggedin = false;
       tweetShare();
     }
-    if(messagebox == isItLogedIn)
+    if(messagebox)
     {
-      UnityEngine.GUI.Box(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 2 - 175)), ((float)(UnityEngine.Screen.height / 2)), 350F, 100F), "Message Posted Successfully!", this.myDialogBoxGUI);
-      if(UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 2 - 40)), ((float)(UnityEngine.Screen.height / 2 + 40)), 80F, 30F), "OK", this.myDialogGUI))
+      UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 175, UnityEngine.Screen.height / 2, 350F, 100F), "Message Posted Successfully!", this.myDialogBoxGUI);
+      if(UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 40, UnityEngine.Screen.height / 2 + 40, 80F, 30F), "OK", this.myDialogGUI))
       {
         this.messagebox = false;
       } 
@@ -104,10 +103,9 @@ public class GameOverScreenWelvavel : UnityEngine.MonoBehaviour
   
   public virtual void FixedUpdate()
   {
-    bool isItLogedIn = true;
     if((UnityEngine.Input.touchCount > 0))
     {
-      this.ray = UnityEngine.Camera.main.ScreenPointToRay(((UnityEngine.Vector3)(UnityEngine.Input.GetTouch(0).position)));
+      this.ray = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.GetTouch(0).position);
     } 
     if((UnityEngine.Input.GetKey(UnityEngine.KeyCode.Mouse0) || (UnityEngine.Input.touchCount > 0)))
     {
@@ -116,35 +114,35 @@ public class GameOverScreenWelvavel : UnityEngine.MonoBehaviour
         this.ray = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition);
       } 
       UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
-      if((UnityEngine.Physics.Raycast(((UnityEngine.Ray)(this.ray)), out hit, 100.0F) && (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(hit, null) && ((UnityEngine.Component)hit.transform).tag == "ReplayButton")))
+      if(UnityEngine.Physics.Raycast(this.ray, out hit, 100.0F) && hit.transform.tag == "ReplayButton")
       {
         UnityEngine.Application.LoadLevel(1);
       } 
-      if((UnityEngine.Physics.Raycast(((UnityEngine.Ray)(this.ray)), out hit, 100.0F) && (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(hit, null) && ((UnityEngine.Component)hit.transform).tag == "MenuButton")))
+      if(UnityEngine.Physics.Raycast(this.ray, out hit, 100.0F) && hit.transform.tag == "MenuButton")
       {
         UnityEngine.Object.Destroy(this.holderOfTheStats);
         UnityEngine.Application.LoadLevel(0);
       } 
-      if((UnityEngine.Physics.Raycast(((UnityEngine.Ray)(this.ray)), out hit, 100.0F) && (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(hit, null) && ((UnityEngine.Component)hit.transform).tag == "ShareButton")))
+      if(UnityEngine.Physics.Raycast(this.ray, out hit, 100.0F) && hit.transform.tag == "ShareButton")
       {
         if((this.username == null || ((this.username == "Enter Your Name" || this.username == string.Empty))))
         {
           this.username = "Enter Your Name";
         }
-        else if(this.canClick == isItLogedIn)
+        else if(this.canClick)
         {
           this.canClick = false;
           this.tweet = false;
           this.StartCoroutine_Auto(this.postScore(this.username, this.totalScore));
         } 
       } 
-      if((UnityEngine.Physics.Raycast(((UnityEngine.Ray)(this.ray)), out hit, 100.0F) && (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(hit, null) && ((UnityEngine.Component)hit.transform).tag == "TweetShare")))
+      if(UnityEngine.Physics.Raycast(this.ray, out hit, 100.0F) && hit.transform.tag == "TweetShare")
       {
         if((this.username == null || ((this.username == "Enter Your Name" || this.username == string.Empty))))
         {
           this.username = "Enter Your Name";
         }
-        else if(this.cantClick == isItLogedIn)
+        else if(this.cantClick)
         {
           this.cantClick = false;
           this.tweet = true;
@@ -158,21 +156,15 @@ public class GameOverScreenWelvavel : UnityEngine.MonoBehaviour
     } 
   }
   
-  public virtual System.Collections.IEnumerator postScore(object name, object score)
+  public virtual System.Collections.IEnumerator postScore(string name, int score)
   {
-    bool isItLogedIn = true;
-    string sec = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.gamename, this.secretKey);
+    string sec = this.gamename + this.secretKey;
     string hash = Md5.Md5Sum(sec);
-    object nameText = name;
-    if(!(nameText is string))
-    {
-      nameText = Boo.Lang.Runtime.RuntimeServices.Coerce(nameText, typeof(string));
-    } 
-    StatHolderScript.username = ((string)(nameText));
-    if(this.canPost == isItLogedIn)
+    StatHolderScript.username = name;
+    if(this.canPost)
     {
       this.canPost = false;
-      string highscore_url = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(this.addScoreUrl, "name="), UnityEngine.WWW.EscapeURL(((string)(nameText)))), "&score="), score), "&gamename="), UnityEngine.WWW.EscapeURL(this.gamename)), "&hash="), hash);
+      string highscore_url = this.addScoreUrl + "name=" + UnityEngine.WWW.EscapeURL(name) + "&score=" + score + "&gamename=" + UnityEngine.WWW.EscapeURL(this.gamename) + "&hash=" + hash;
       UnityEngine.WWW hs_post = new UnityEngine.WWW(highscore_url);
       yield return hs_post;
       // A post that failed leaves posting open, so the share button not yet used posts again.
@@ -181,7 +173,7 @@ public class GameOverScreenWelvavel : UnityEngine.MonoBehaviour
         this.canPost = true;
       } 
     } 
-    if(this.tweet == isItLogedIn)
+    if(this.tweet)
     {
       this.tweetShare();
     }
@@ -193,16 +185,16 @@ public class GameOverScreenWelvavel : UnityEngine.MonoBehaviour
   
   public virtual System.Collections.IEnumerator getScores()
   {
-    ((UnityEngine.Component)(this)).gameObject.guiText.text = "Loading Scores";
+    this.gameObject.guiText.text = "Loading Scores";
     UnityEngine.WWW hs_get = new UnityEngine.WWW(this.highscoreUrl);
     yield return hs_get;
     if((!string.IsNullOrEmpty(hs_get.error)))
     {
-      UnityEngine.MonoBehaviour.print(Boo.Lang.Runtime.RuntimeServices.op_Addition("There was an error getting the high score: ", hs_get.error));
+      UnityEngine.MonoBehaviour.print("There was an error getting the high score: " + hs_get.error);
     }
     else
     {
-      ((UnityEngine.Component)(this)).gameObject.guiText.text = hs_get.text;
+      this.gameObject.guiText.text = hs_get.text;
     } 
   }
   
@@ -212,12 +204,9 @@ public class GameOverScreenWelvavel : UnityEngine.MonoBehaviour
   public virtual void facebookShare()
   {
     string accessToken = FacebookAndroid.getAccessToken();
-    UnityScript.Lang.Array permissionsNeeded = new UnityScript.Lang.Array();
     FacebookAndroid.init("YOUR_FACEBOOK_APP_ID");
     if((!FacebookAndroid.isSessionValid()))
     {
-      permissionsNeeded[0] = "publish_stream";
-      permissionsNeeded[1] = "email";
       string[] args = new string[]{"publish_stream"};
       this.fbloggedin = true;
       FacebookAndroid.loginWithRequestedPermissions(args);
@@ -231,11 +220,10 @@ public class GameOverScreenWelvavel : UnityEngine.MonoBehaviour
   
   public virtual void facebooklogedIn()
   {
-    bool isItLogedIn = true;
     this.fbloggedin = false;
     string accessToken = FacebookAndroid.getAccessToken();
     bool isLoggedInStatus = FacebookAndroid.isSessionValid();
-    if(isLoggedInStatus == isItLogedIn)
+    if(isLoggedInStatus)
     {
       this.fbloggedin = false;
       this.StartCoroutine_Auto(this.postfacebookmessage());
@@ -244,14 +232,13 @@ public class GameOverScreenWelvavel : UnityEngine.MonoBehaviour
   
   public virtual void tweetShare()
   {
-    bool isItLogedIn = true;
     this.messagebox = true;
     bool isTwitterLoggedIn = TwitterAndroid.isLoggedIn();
-    if(isTwitterLoggedIn == isItLogedIn)
+    if(isTwitterLoggedIn)
     {
       this.tweetmesgsent = true;
       this.tweetloggedin = false;
-      TwitterAndroid.postUpdate(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Check out my score on Monkey Drop N Pop : Feet Fallen:", this.feetfallen), ", Coins Collected:"), this.coinscollected), ", Total Score:"), this.totalScore));
+      TwitterAndroid.postUpdate("Check out my score on Monkey Drop N Pop : Feet Fallen:" + this.feetfallen + ", Coins Collected:" + this.coinscollected + ", Total Score:" + this.totalScore);
       this.messagebox = true;
     }
     else
@@ -266,7 +253,7 @@ public class GameOverScreenWelvavel : UnityEngine.MonoBehaviour
     string token = FacebookAndroid.getAccessToken();
     this.fbmesgsent = true;
     yield return new UnityEngine.WaitForSeconds(2);
-    FacebookAndroid.showPostMessageDialogWithOptions("http://apps.facebook.com/monkeydropnpop/", "Monkey Drop N Pop", "http://www.gamesite.example/game/logo.png", Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Check out my score on Monkey Drop N Pop : Feet Fallen:", this.feetfallen), ", Coins Collected:"), this.coinscollected), ", Total Score:"), this.totalScore));
+    FacebookAndroid.showPostMessageDialogWithOptions("http://apps.facebook.com/monkeydropnpop/", "Monkey Drop N Pop", "http://www.gamesite.example/game/logo.png", "Check out my score on Monkey Drop N Pop : Feet Fallen:" + this.feetfallen + ", Coins Collected:" + this.coinscollected + ", Total Score:" + this.totalScore);
   }
   
   public virtual void Main()
