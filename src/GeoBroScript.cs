@@ -22,67 +22,67 @@ public class GeoBroScript : UnityEngine.MonoBehaviour
   {
     if(FallingMonkey.level == 5)
     {
-      UnityEngine.GameObject snakePrefab = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.snakeObject, ((UnityEngine.Component)(this)).gameObject.transform.position, ((UnityEngine.Component)(this)).gameObject.transform.rotation)));
+      UnityEngine.GameObject snakePrefab = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.snakeObject, this.gameObject.transform.position, this.gameObject.transform.rotation);
       NewSnakeScript snakeScript = ((NewSnakeScript)(snakePrefab.GetComponent(typeof(NewSnakeScript))));
       snakeScript.camHolder = this.monkeyObject;
       snakeScript.C1L2R3 = this.C1L2R3;
       snakeScript.audio.mute = StatHolderScript.soundoff;
-      UnityEngine.Object.Destroy(((UnityEngine.Component)(this)).gameObject);
+      UnityEngine.Object.Destroy(this.gameObject);
       this.enabled = false;
     } 
-    if((UnityEngine.Vector3.Distance(((UnityEngine.Component)(this)).transform.position, ((UnityEngine.Component)(UnityEngine.Camera.main)).transform.position) > 30))
+    if(UnityEngine.Vector3.Distance(this.transform.position, UnityEngine.Camera.main.transform.position) > 30)
     {
       if(this.C1L2R3 == 1)
       {
-        float qwer = (UnityEngine.Random.Range(-5, 5) + this.monkeyRoot.transform.position.x);
-        UnityEngine.Vector3 ghjk = ((UnityEngine.Component)(this)).gameObject.transform.position;
-        ghjk.x = qwer;
-        ((UnityEngine.Component)(this)).gameObject.transform.position = ghjk;
-        float rtyu = (this.monkeyRoot.transform.position.y - UnityEngine.Random.Range(8, 25));
-        UnityEngine.Vector3 fghj = ((UnityEngine.Component)(this)).gameObject.transform.position;
-        fghj.y = rtyu;
-        ((UnityEngine.Component)(this)).gameObject.transform.position = fghj;
-        float tyui = -30.6F;
-        UnityEngine.Vector3 ghjk2 = ((UnityEngine.Component)(this)).gameObject.transform.position;
-        ghjk2.z = tyui;
-        ((UnityEngine.Component)(this)).gameObject.transform.position = ghjk2;
+        float xPosition = UnityEngine.Random.Range(-5, 5) + this.monkeyRoot.transform.position.x;
+        UnityEngine.Vector3 withNewX = this.gameObject.transform.position;
+        withNewX.x = xPosition;
+        this.gameObject.transform.position = withNewX;
+        float yPosition = this.monkeyRoot.transform.position.y - UnityEngine.Random.Range(8, 25);
+        UnityEngine.Vector3 withNewY = this.gameObject.transform.position;
+        withNewY.y = yPosition;
+        this.gameObject.transform.position = withNewY;
+        float zPosition = -30.6F;
+        UnityEngine.Vector3 withNewZ = this.gameObject.transform.position;
+        withNewZ.z = zPosition;
+        this.gameObject.transform.position = withNewZ;
       } 
       if(this.C1L2R3 == 2)
       {
-        float qwer = (UnityEngine.Random.Range(-20, -10) + this.monkeyRoot.transform.position.x);
-        UnityEngine.Vector3 ghjk = ((UnityEngine.Component)(this)).gameObject.transform.position;
-        ghjk.x = qwer;
-        ((UnityEngine.Component)(this)).gameObject.transform.position = ghjk;
-        float rtyu = (this.monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15));
-        UnityEngine.Vector3 fghj = ((UnityEngine.Component)(this)).gameObject.transform.position;
-        fghj.y = rtyu;
-        ((UnityEngine.Component)(this)).gameObject.transform.position = fghj;
-        float tyui = -30.6F;
-        UnityEngine.Vector3 ghjk2 = ((UnityEngine.Component)(this)).gameObject.transform.position;
-        ghjk2.z = tyui;
-        ((UnityEngine.Component)(this)).gameObject.transform.position = ghjk2;
+        float xPosition = UnityEngine.Random.Range(-20, -10) + this.monkeyRoot.transform.position.x;
+        UnityEngine.Vector3 withNewX = this.gameObject.transform.position;
+        withNewX.x = xPosition;
+        this.gameObject.transform.position = withNewX;
+        float yPosition = this.monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15);
+        UnityEngine.Vector3 withNewY = this.gameObject.transform.position;
+        withNewY.y = yPosition;
+        this.gameObject.transform.position = withNewY;
+        float zPosition = -30.6F;
+        UnityEngine.Vector3 withNewZ = this.gameObject.transform.position;
+        withNewZ.z = zPosition;
+        this.gameObject.transform.position = withNewZ;
       } 
       if(this.C1L2R3 == 3)
       {
-        float qwer = (UnityEngine.Random.Range(10, 20) + this.monkeyRoot.transform.position.x);
-        UnityEngine.Vector3 ghjk = ((UnityEngine.Component)(this)).gameObject.transform.position;
-        ghjk.x = qwer;
-        ((UnityEngine.Component)(this)).gameObject.transform.position = ghjk;
-        float rtyu = (this.monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15));
-        UnityEngine.Vector3 fghj = ((UnityEngine.Component)(this)).gameObject.transform.position;
-        fghj.y = rtyu;
-        ((UnityEngine.Component)(this)).gameObject.transform.position = fghj;
-        float tyui = -30.6F;
-        UnityEngine.Vector3 ghjk2 = ((UnityEngine.Component)(this)).gameObject.transform.position;
-        ghjk2.z = tyui;
-        ((UnityEngine.Component)(this)).gameObject.transform.position = ghjk2;
+        float xPosition = UnityEngine.Random.Range(10, 20) + this.monkeyRoot.transform.position.x;
+        UnityEngine.Vector3 withNewX = this.gameObject.transform.position;
+        withNewX.x = xPosition;
+        this.gameObject.transform.position = withNewX;
+        float yPosition = this.monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15);
+        UnityEngine.Vector3 withNewY = this.gameObject.transform.position;
+        withNewY.y = yPosition;
+        this.gameObject.transform.position = withNewY;
+        float zPosition = -30.6F;
+        UnityEngine.Vector3 withNewZ = this.gameObject.transform.position;
+        withNewZ.z = zPosition;
+        this.gameObject.transform.position = withNewZ;
       } 
     } 
   }
   
   public virtual void OnCollisionEnter(UnityEngine.Collision collision)
   {
-    if(((UnityEngine.Component)(collision.transform)).tag == "Monkey")
+    if(collision.transform.tag == "Monkey")
     {
       this.monkeyObject.SendMessage("MinusLife", 5);
       this.audio.mute = StatHolderScript.soundoff;
