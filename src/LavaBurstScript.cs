@@ -25,11 +25,11 @@ public class LavaBurstScript : UnityEngine.MonoBehaviour
       {
         dival = 6;
       } 
-      float aSDF = (this.monkeyRoot.transform.position.x + ((float)(dival)));
-      UnityEngine.Vector3 dfg = ((UnityEngine.Component)(this)).gameObject.transform.position;
-      dfg.x = aSDF;
-      ((UnityEngine.Component)(this)).gameObject.transform.position = dfg;
-      UnityEngine.MonoBehaviour.print(((UnityEngine.Component)(this)).gameObject.transform.position.x);
+      float xPosition = this.monkeyRoot.transform.position.x + (float)dival;
+      UnityEngine.Vector3 position = this.gameObject.transform.position;
+      position.x = xPosition;
+      this.gameObject.transform.position = position;
+      UnityEngine.MonoBehaviour.print(this.gameObject.transform.position.x);
       this.counter = 60;
     } 
   }

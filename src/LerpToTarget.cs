@@ -12,18 +12,18 @@ public class LerpToTarget : UnityEngine.MonoBehaviour
   
   public virtual void FixedUpdate()
   {
-    float ghjk = UnityEngine.Mathf.Lerp(((UnityEngine.Component)(this)).gameObject.transform.position.x, this.target.transform.position.x, this.lerpingProwess);
-    UnityEngine.Vector3 dfghj = ((UnityEngine.Component)(this)).gameObject.transform.position;
-    dfghj.x = ghjk;
-    ((UnityEngine.Component)(this)).gameObject.transform.position = dfghj;
-    float trewq = UnityEngine.Mathf.Lerp(((UnityEngine.Component)(this)).gameObject.transform.position.y, this.target.transform.position.y, this.lerpingProwess);
-    UnityEngine.Vector3 fghj = ((UnityEngine.Component)(this)).gameObject.transform.position;
-    fghj.y = trewq;
-    ((UnityEngine.Component)(this)).gameObject.transform.position = fghj;
-    float yuio = UnityEngine.Mathf.Lerp(((UnityEngine.Component)(this)).gameObject.transform.position.z, this.target.transform.position.z, this.lerpingProwess);
-    UnityEngine.Vector3 vbn = ((UnityEngine.Component)(this)).gameObject.transform.position;
-    vbn.z = yuio;
-    ((UnityEngine.Component)(this)).gameObject.transform.position = vbn;
+    float xPosition = UnityEngine.Mathf.Lerp(this.gameObject.transform.position.x, this.target.transform.position.x, this.lerpingProwess);
+    UnityEngine.Vector3 withNewX = this.gameObject.transform.position;
+    withNewX.x = xPosition;
+    this.gameObject.transform.position = withNewX;
+    float yPosition = UnityEngine.Mathf.Lerp(this.gameObject.transform.position.y, this.target.transform.position.y, this.lerpingProwess);
+    UnityEngine.Vector3 withNewY = this.gameObject.transform.position;
+    withNewY.y = yPosition;
+    this.gameObject.transform.position = withNewY;
+    float zPosition = UnityEngine.Mathf.Lerp(this.gameObject.transform.position.z, this.target.transform.position.z, this.lerpingProwess);
+    UnityEngine.Vector3 withNewZ = this.gameObject.transform.position;
+    withNewZ.z = zPosition;
+    this.gameObject.transform.position = withNewZ;
   }
   
   public virtual void Main()
