@@ -10,9 +10,9 @@ public class GoAwayWhenFar : UnityEngine.MonoBehaviour
   
   public virtual void FixedUpdate()
   {
-    if((UnityEngine.Vector3.Distance(((UnityEngine.Component)(this)).transform.position, ((UnityEngine.Component)(UnityEngine.Camera.main)).transform.position) > this.distance))
+    if(UnityEngine.Vector3.Distance(this.transform.position, UnityEngine.Camera.main.transform.position) > this.distance)
     {
-      UnityEngine.Object.Destroy(((UnityEngine.Component)(this)).gameObject);
+      UnityEngine.Object.Destroy(this.gameObject);
     } 
   }
   

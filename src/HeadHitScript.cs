@@ -11,7 +11,7 @@ public class HeadHitScript : UnityEngine.MonoBehaviour
   
   public virtual void OnCollisionEnter(UnityEngine.Collision collision)
   {
-    ((UnityEngine.Component)(this)).gameObject.animation.Blend("Ouch", 0.2F);
+    this.gameObject.animation.Blend("Ouch", 0.2F);
     this.zyngaDevil.SendMessage("HitTheZyngaDevil");
   }
   

@@ -4,7 +4,7 @@ public class LastVortexScript : UnityEngine.MonoBehaviour
 {
   public virtual void OnCollisionEnter(UnityEngine.Collision collision)
   {
-    if(((UnityEngine.Component)(collision.transform)).tag == "Monkey")
+    if(collision.transform.tag == "Monkey")
     {
       UnityEngine.Application.LoadLevel(3);
     } 
