@@ -33,11 +33,11 @@ public class FrogBombScript : MonoBehaviour {
 			// 269.
 			newBomb.transform.eulerAngles = new Vector3 (0, System.Convert.ToSingle (UnityEngine.Random.Range (0, 270)), 0);
 			
-			FireballBombScript ht25 = (FireballBombScript)(newBomb.GetComponent (typeof(FireballBombScript)));
-			ht25.monkeyObject = monkeyObject;
-			ht25.C1L2R3 = C1L2R3;
+			FireballBombScript bombScript = (FireballBombScript)(newBomb.GetComponent (typeof(FireballBombScript)));
+			bombScript.monkeyObject = monkeyObject;
+			bombScript.C1L2R3 = C1L2R3;
 		
-			ht25.audio.mute = StatHolderScript.soundoff;
+			bombScript.audio.mute = StatHolderScript.soundoff;
 			
 			Destroy (gameObject);
 			enabled = false;
@@ -50,11 +50,11 @@ public class FrogBombScript : MonoBehaviour {
 			
 			newBomb.transform.eulerAngles = new Vector3 (0, System.Convert.ToSingle (UnityEngine.Random.Range (0, 270)), 0);
 			
-			FireballBombScript ht25 = (FireballBombScript)(newBomb.GetComponent (typeof(FireballBombScript)));
-			ht25.monkeyObject = monkeyObject;
-			ht25.C1L2R3 = C1L2R3;
+			FireballBombScript bombScript = (FireballBombScript)(newBomb.GetComponent (typeof(FireballBombScript)));
+			bombScript.monkeyObject = monkeyObject;
+			bombScript.C1L2R3 = C1L2R3;
 		
-			ht25.audio.mute = StatHolderScript.soundoff;
+			bombScript.audio.mute = StatHolderScript.soundoff;
 			
 			Destroy (gameObject);
 			enabled = false;

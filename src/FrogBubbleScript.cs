@@ -27,9 +27,9 @@ public class FrogBubbleScript : MonoBehaviour {
 			GameObject newBubble;
 			newBubble = ((GameObject)(Instantiate (spikeObject, gameObject.transform.position, gameObject.transform.rotation)));
 			
-			SpikeBallScript ht25 = (SpikeBallScript)(newBubble.GetComponent (typeof(SpikeBallScript)));
-			ht25.monkeyObject = monkeyObject;
-			ht25.C1L2R3 = C1L2R3;
+			SpikeBallScript spikeScript = (SpikeBallScript)(newBubble.GetComponent (typeof(SpikeBallScript)));
+			spikeScript.monkeyObject = monkeyObject;
+			spikeScript.C1L2R3 = C1L2R3;
 			// deadFlag stops the respawn block below from running in the same step after the
 			// object is gone.
 			deadFlag = true;
