@@ -48,11 +48,9 @@ public class TubeCliffRockHandler : MonoBehaviour {
 		// Each third miss in a row spawns a rock, costs the devil a life and hits it 30 steps
 		// later.
 		if ( rockMissCounter == 3 ) {
-			// This local hides the component's own gameObject property.
-			GameObject gameObject = (GameObject) Instantiate( theRock , new Vector3(0 ,100, 0) , Quaternion.identity );
+			GameObject newRock = (GameObject) Instantiate( theRock , new Vector3(0 ,100, 0) , Quaternion.identity );
 			
-			rockInstance = gameObject;				
-			RockScript instanceCode = (RockScript) rockInstance.GetComponent(typeof(RockScript) );
+			rockInstance = newRock;				
 			
 			rockMissCounter = 0;
 			
