@@ -113,17 +113,17 @@ public class NewSnakeScript : MonoBehaviour
 			// receiver.
 			camHolder.SendMessage("MinusLife", 10);
 
-			GameObject poofA;
+			GameObject spawnedBones;
 			// daBones and poof are spawned at the contact point before the enemy moves, so the
 			// effects stay where the hit happened.
-			poofA = (GameObject)Object.Instantiate(daBones, gameObject.transform.position,gameObject.transform.rotation);
-			poofA.transform.localScale = new Vector3(1,1,1);
-			Object.Destroy(poofA,3);
+			spawnedBones = (GameObject)Object.Instantiate(daBones, gameObject.transform.position,gameObject.transform.rotation);
+			spawnedBones.transform.localScale = new Vector3(1,1,1);
+			Object.Destroy(spawnedBones,3);
 			
-			GameObject poofB;
-			poofB = (GameObject)Object.Instantiate(poof, gameObject.transform.position,gameObject.transform.rotation);
-			poofB.transform.Translate(0,1.5f,0);
-			Object.Destroy(poofB,1);
+			GameObject spawnedPoof;
+			spawnedPoof = (GameObject)Object.Instantiate(poof, gameObject.transform.position,gameObject.transform.rotation);
+			spawnedPoof.transform.Translate(0,1.5f,0);
+			Object.Destroy(spawnedPoof,1);
 
 			// After a hit, the enemy is reused by moving it, not destroyed, with the same side
 			// rules as FixedUpdate.

@@ -26,13 +26,13 @@ public class PeopleEaterScript : MonoBehaviour
 		// it keeps the same placement rules.
 		if(FallingMonkey.level==2)
 		{
-			GameObject tempBall = (GameObject)Object.Instantiate(spikeObject, gameObject.transform.position, gameObject.transform.rotation);
-			SpikeBallScript passPS = (SpikeBallScript)tempBall.GetComponent(typeof(SpikeBallScript));
-			passPS.monkeyObject = monkeyObject;
-			passPS.C1L2R3 = C1L2R3;
+			GameObject spawnedBall = (GameObject)Object.Instantiate(spikeObject, gameObject.transform.position, gameObject.transform.rotation);
+			SpikeBallScript ballScript = (SpikeBallScript)spawnedBall.GetComponent(typeof(SpikeBallScript));
+			ballScript.monkeyObject = monkeyObject;
+			ballScript.C1L2R3 = C1L2R3;
 			// Sound settings are pushed to the replacement because it does not read them in its
 			// own setup.
-			passPS.audio.mute = StatHolderScript.soundoff;
+			ballScript.audio.mute = StatHolderScript.soundoff;
 			// Destroy is deferred to the end of the frame, so the distance check below still runs
 			// this step.
 			Object.Destroy(gameObject); // Bye bye, self
@@ -41,13 +41,13 @@ public class PeopleEaterScript : MonoBehaviour
 
 		if(FallingMonkey.level==5)
 		{
-			GameObject tempBallA = (GameObject)Object.Instantiate(snakeObject, gameObject.transform.position, gameObject.transform.rotation);
-			NewSnakeScript passPSA = (NewSnakeScript)tempBallA.GetComponent(typeof(NewSnakeScript));
+			GameObject spawnedSnake = (GameObject)Object.Instantiate(snakeObject, gameObject.transform.position, gameObject.transform.rotation);
+			NewSnakeScript snakeScript = (NewSnakeScript)spawnedSnake.GetComponent(typeof(NewSnakeScript));
 			// The snake's camHolder gets monkeyObject, which means the lives lost on its hits go
 			// to the same receiver.
-			passPSA.camHolder = monkeyObject;
-			passPSA.C1L2R3 = C1L2R3;
-			passPSA.audio.mute = StatHolderScript.soundoff;
+			snakeScript.camHolder = monkeyObject;
+			snakeScript.C1L2R3 = C1L2R3;
+			snakeScript.audio.mute = StatHolderScript.soundoff;
 			Object.Destroy(gameObject); // Bye bye, self
 			enabled = false; // and no further step this frame
 		}
