@@ -21,9 +21,9 @@ public class RockMarkerScript : MonoBehaviour
 			
 			madeRock = true;
 			
-			RockScript tempScript;
-			tempScript = (RockScript)rockInstance.GetComponent(typeof(RockScript));
-			tempScript.marker = gameObject;
+			RockScript rockScript;
+			rockScript = (RockScript)rockInstance.GetComponent(typeof(RockScript));
+			rockScript.marker = gameObject;
 			
 		}
 		

@@ -34,9 +34,9 @@ public class RockScript : MonoBehaviour
 		{
 			hitFlag = true;
 
-			GameObject tempX;
-			tempX = (GameObject)Object.Instantiate(xPlosion, gameObject.transform.position,gameObject.transform.rotation);
-			Object.Destroy(tempX, 1);
+			GameObject explosion;
+			explosion = (GameObject)Object.Instantiate(xPlosion, gameObject.transform.position,gameObject.transform.rotation);
+			Object.Destroy(explosion, 1);
 
 			// The marker is removed with the rock, so RockMarkerScript stops steering it.
 			Object.Destroy(marker);
@@ -51,8 +51,8 @@ public class RockScript : MonoBehaviour
 
 		if(collision.transform.tag!="Monkey")
 		{
-			GameObject tempX;
-			tempX = (GameObject)Object.Instantiate(xPlosion, gameObject.transform.position, gameObject.transform.rotation);
+			GameObject explosion;
+			explosion = (GameObject)Object.Instantiate(xPlosion, gameObject.transform.position, gameObject.transform.rotation);
 
 			// A miss is reported only if this rock never hit the player and no report was made in
 			// the last 5000 fixed steps.
@@ -65,7 +65,7 @@ public class RockScript : MonoBehaviour
 				}
 			}
 
-			Object.Destroy(tempX, 1);
+			Object.Destroy(explosion, 1);
 			Object.Destroy(marker);
 			Object.Destroy(gameObject);
 
