@@ -32,70 +32,70 @@ public class ArmorScript : MonoBehaviour
             if (C1L2R3 == 1){
                 // The integer overload of Random.Range excludes its upper bound, so the x offset
                 // is -10 to 9.
-                float num1 = UnityEngine.Random.Range(-10,10) + monkeyRoot.transform.position.x;
+                float xPosition = UnityEngine.Random.Range(-10,10) + monkeyRoot.transform.position.x;
                 Vector3 position = this.gameObject.transform.position;
                 float num2;
-                position.x = num2 = num1;
+                position.x = num2 = xPosition;
                 Vector3 local1;
                 this.gameObject.transform.position = local1 = position;
                 // The pickup lands 8 to 24 units below the monkey. With the monkey at y=100, y
                 // ends up between 76 and 92.
-                float num3 = monkeyRoot.transform.position.y-UnityEngine.Random.Range(8,25);
+                float yPosition = monkeyRoot.transform.position.y-UnityEngine.Random.Range(8,25);
                 Vector3 position1 = this.gameObject.transform.position;
                 float num4;
-                position1.y = num4 = num3;
+                position1.y = num4 = yPosition;
                 Vector3 local2;
                 this.gameObject.transform.position = local2 = position1;
                 // The fixed depth keeps every re-placed pickup on the same play plane.
-                float num5 = -30.6f;
+                float zPosition = -30.6f;
                 Vector3 position2 = this.gameObject.transform.position;
                 float num6;
-                position2.z = num6 = num5;
+                position2.z = num6 = zPosition;
                 Vector3 local3;
                 this.gameObject.transform.position = local3 = position2;
             }
             if (C1L2R3 == 2){
                 // The left lane sits 11 to 20 units left of the monkey, since Range(-20,-10)
                 // yields -20 to -11.
-                float num1 = UnityEngine.Random.Range(-20,-10) + monkeyRoot.transform.position.x;
+                float xPosition = UnityEngine.Random.Range(-20,-10) + monkeyRoot.transform.position.x;
                 Vector3 position = this.gameObject.transform.position;
                 float num2;
-                position.x = num2 = num1;
+                position.x = num2 = xPosition;
                 Vector3 local1;
                 this.gameObject.transform.position = local1 = position;
                 // Range(-5,15) yields -5 to 14, so the pickup lands anywhere from 5 above to 14
                 // below the monkey.
-                float num3 = monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15);
+                float yPosition = monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15);
                 Vector3 position1 = this.gameObject.transform.position;
                 float num4;
-                position1.y = num4 = num3;
+                position1.y = num4 = yPosition;
                 Vector3 local2;
                 this.gameObject.transform.position = local2 = position1;
-                float num5 = -30.6f;
+                float zPosition = -30.6f;
                 Vector3 position2 = this.gameObject.transform.position;
                 float num6;
-                position2.z = num6 = num5;
+                position2.z = num6 = zPosition;
                 Vector3 local3;
                 this.gameObject.transform.position = local3 = position2;
             }
             if (C1L2R3 == 3){
                 // The right lane sits 10 to 19 units right of the monkey.
-                float num1 = UnityEngine.Random.Range(10,20) + monkeyRoot.transform.position.x;
+                float xPosition = UnityEngine.Random.Range(10,20) + monkeyRoot.transform.position.x;
                 Vector3 position = this.gameObject.transform.position;
                 float num2;
-                position.x = num2 = num1;
+                position.x = num2 = xPosition;
                 Vector3 local1;
                 this.gameObject.transform.position = local1 = position;
-                float num3 = monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15);
+                float yPosition = monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15);
                 Vector3 position1 = this.gameObject.transform.position;
                 float num4;
-                position1.y = num4 = num3;
+                position1.y = num4 = yPosition;
                 Vector3 local2;
                 this.gameObject.transform.position = local2 = position1;
-                float num5 = -30.6f;
+                float zPosition = -30.6f;
                 Vector3 position2 = this.gameObject.transform.position;
                 float num6;
-                position2.z = num6 = num5;
+                position2.z = num6 = zPosition;
                 Vector3 local3;
                 this.gameObject.transform.position = local3 = position2;
             }
@@ -114,62 +114,62 @@ public class ArmorScript : MonoBehaviour
             if (C1L2R3 == 1){
                 // After collection the centre lane uses a narrower x spread, -5 to 4, than the
                 // distance-based re-placement does.
-                float num1 = UnityEngine.Random.Range(-5,5) + monkeyRoot.transform.position.x;
+                float xPosition = UnityEngine.Random.Range(-5,5) + monkeyRoot.transform.position.x;
                 Vector3 position = this.gameObject.transform.position;
                 float num2;
-                position.x = num2 = num1;
+                position.x = num2 = xPosition;
                 Vector3 local1;
                 this.gameObject.transform.position = local1 = position;
-                float num3 = monkeyRoot.transform.position.y-UnityEngine.Random.Range(8,25);
+                float yPosition = monkeyRoot.transform.position.y-UnityEngine.Random.Range(8,25);
                 Vector3 position1 = this.gameObject.transform.position;
                 float num4;
-                position1.y = num4 = num3;
+                position1.y = num4 = yPosition;
                 Vector3 local2;
                 this.gameObject.transform.position = local2 = position1;
-                float num5 = -30.6f;
+                float zPosition = -30.6f;
                 Vector3 position2 = this.gameObject.transform.position;
                 float num6;
-                position2.z = num6 = num5;
+                position2.z = num6 = zPosition;
                 Vector3 local3;
                 this.gameObject.transform.position = local3 = position2;
             }
             if (C1L2R3 == 2){
-                float num1 = UnityEngine.Random.Range(-20,-10) + monkeyRoot.transform.position.x;
+                float xPosition = UnityEngine.Random.Range(-20,-10) + monkeyRoot.transform.position.x;
                 Vector3 position = this.gameObject.transform.position;
                 float num2;
-                position.x = num2 = num1;
+                position.x = num2 = xPosition;
                 Vector3 local1;
                 this.gameObject.transform.position = local1 = position;
-                float num3 = monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15);
+                float yPosition = monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15);
                 Vector3 position1 = this.gameObject.transform.position;
                 float num4;
-                position1.y = num4 = num3;
+                position1.y = num4 = yPosition;
                 Vector3 local2;
                 this.gameObject.transform.position = local2 = position1;
-                float num5 = -30.6f;
+                float zPosition = -30.6f;
                 Vector3 position2 = this.gameObject.transform.position;
                 float num6;
-                position2.z = num6 = num5;
+                position2.z = num6 = zPosition;
                 Vector3 local3;
                 this.gameObject.transform.position = local3 = position2;
             }
             if (C1L2R3 == 3){
-                float num1 = UnityEngine.Random.Range(10,20) + monkeyRoot.transform.position.x;
+                float xPosition = UnityEngine.Random.Range(10,20) + monkeyRoot.transform.position.x;
                 Vector3 position = this.gameObject.transform.position;
                 float num2;
-                position.x = num2 = num1;
+                position.x = num2 = xPosition;
                 Vector3 local1;
                 this.gameObject.transform.position = local1 = position;
-                float num3 = monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15);
+                float yPosition = monkeyRoot.transform.position.y - UnityEngine.Random.Range(-5, 15);
                 Vector3 position1 = this.gameObject.transform.position;
                 float num4;
-                position1.y = num4 = num3;
+                position1.y = num4 = yPosition;
                 Vector3 local2;
                 this.gameObject.transform.position = local2 = position1;
-                float num5 = -30.6f;
+                float zPosition = -30.6f;
                 Vector3 position2 = this.gameObject.transform.position;
                 float num6;
-                position2.z = num6 = num5;
+                position2.z = num6 = zPosition;
                 Vector3 local3;
                 this.gameObject.transform.position = local3 = position2;
             }
@@ -181,6 +181,4 @@ public class ArmorScript : MonoBehaviour
     }
 
     public virtual void OnDestroy() {}
-
-    public virtual void Main() {}
 }
