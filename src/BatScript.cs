@@ -10,6 +10,4 @@ public class BatScript : MonoBehaviour
    /// The flap animation is restarted from every physics step.
    /// </summary>
    public virtual void FixedUpdate() => this.gameObject.animation.Play("BatFlap");
-
-   public virtual void Main() {}
 }

@@ -72,6 +72,4 @@ public class BigBatScript : MonoBehaviour
             hitCounter = 30;
         }
     }
-    
-    public virtual void Main() {}
 }

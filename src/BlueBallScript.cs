@@ -89,6 +89,4 @@ public class BlueBallScript : MonoBehaviour
     }
 
     public virtual void OnDestroy() {}
-
-    public virtual void Main() {}
 }

@@ -255,6 +255,4 @@ public class BombScript : MonoBehaviour
     }
 
     public virtual void OnDestroy() {}
-   
-    public virtual void Main() {}
 }

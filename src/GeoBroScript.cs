@@ -92,7 +92,4 @@ public class GeoBroScript : UnityEngine.MonoBehaviour
   
   public virtual void OnDestroy()
   {}
-  
-  public virtual void Main()
-  {}
 }

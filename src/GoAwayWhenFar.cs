@@ -15,7 +15,4 @@ public class GoAwayWhenFar : UnityEngine.MonoBehaviour
       UnityEngine.Object.Destroy(this.gameObject);
     } 
   }
-  
-  public virtual void Main()
-  {}
 }

@@ -14,7 +14,4 @@ public class HeadHitScript : UnityEngine.MonoBehaviour
     this.gameObject.animation.Blend("Ouch", 0.2F);
     this.zyngaDevil.SendMessage("HitTheZyngaDevil");
   }
-  
-  public virtual void Main()
-  {}
 }

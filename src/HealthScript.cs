@@ -100,7 +100,4 @@ public class HealthScript : UnityEngine.MonoBehaviour
   
   public virtual void OnDestroy()
   {}
-  
-  public virtual void Main()
-  {}
 }

@@ -15,7 +15,4 @@ public class LastVortexScript : UnityEngine.MonoBehaviour
   
   public virtual void Update()
   {}
-  
-  public virtual void Main()
-  {}
 }

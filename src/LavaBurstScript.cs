@@ -33,7 +33,4 @@ public class LavaBurstScript : UnityEngine.MonoBehaviour
       this.counter = 60;
     } 
   }
-  
-  public virtual void Main()
-  {}
 }

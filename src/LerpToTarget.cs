@@ -25,7 +25,4 @@ public class LerpToTarget : UnityEngine.MonoBehaviour
     withNewZ.z = zPosition;
     this.gameObject.transform.position = withNewZ;
   }
-  
-  public virtual void Main()
-  {}
 }
