@@ -62,7 +62,6 @@ public class EarthDestructionScript : MonoBehaviour
   {
 
 
-    string token = FacebookAndroid.getAccessToken();
     bool sessionvalid = FacebookAndroid.isSessionValid();
     bool tweetsessionvalid = TwitterAndroid.isLoggedIn();
 
@@ -360,8 +359,6 @@ public class EarthDestructionScript : MonoBehaviour
   public virtual void facebookShare()
   {
 
-      string token = FacebookAndroid.getAccessToken();
-
       FacebookAndroid.init("YOUR_FACEBOOK_APP_ID");
       string[] permissions = new string[]{"publish_stream"};
       if(FacebookAndroid.isSessionValid() == false)
@@ -381,7 +378,6 @@ public class EarthDestructionScript : MonoBehaviour
   public virtual void facebooklogedIn()
   {
     fbloggedin = false;
-    string token = FacebookAndroid.getAccessToken();
     bool sessionvalid = FacebookAndroid.isSessionValid();
 
     if(sessionvalid)
@@ -417,7 +413,6 @@ public class EarthDestructionScript : MonoBehaviour
 
   public virtual IEnumerator postfacebookmessage()
   {
-    string token = FacebookAndroid.getAccessToken();
     fbmesgsent = true;
     yield return new WaitForSeconds(2);
 

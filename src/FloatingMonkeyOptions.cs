@@ -61,18 +61,16 @@ public class FloatingMonkeyOptions : MonoBehaviour
     }
 
     public virtual void Update (){
-        bool isTrue = true;
         // Music is muted through the holder's AudioSource each frame, so musicholder must have an
         // AudioSource.
-        if (musicoff == isTrue)
+        if (musicoff)
             musicholder.audio.mute = true;
         else
             musicholder.audio.mute = false;
     }
 
     public virtual void OnGUI () {
-        bool isTrue = true;
-        if (showcreditsmain == isTrue){
+        if (showcreditsmain){
             // Close is drawn before and after the full-screen background. Immediate-mode GUI gives
             // a click to the first button that takes it, and the later copy sits on top visually.
             if(GUI.Button(new Rect(Screen.width/2 - 75, Screen.height/2 + 40, 150, 75), closebtn, myGUIStyle))
@@ -90,7 +88,7 @@ public class FloatingMonkeyOptions : MonoBehaviour
                 showcreditsmain = false;
         }
 
-        if (showoptionsmain == isTrue){
+        if (showoptionsmain){
             if(GUI.Button(new Rect(Screen.width/2 - 75, Screen.height/2 + 40, 150, 75), closebtn, myGUIStyle))
                 showoptionsmain = false;
             // Toggles are drawn both under and over the background so they stay clickable and
@@ -98,13 +96,13 @@ public class FloatingMonkeyOptions : MonoBehaviour
             if(soundoff == false)
              if(GUI.Button(new Rect(Screen.width - 100, 140, 50, 50), buttonon, myGUIStyle))
                  soundoff = true;
-            if(soundoff == isTrue)
+            if(soundoff)
              if(GUI.Button(new Rect(Screen.width - 100, 140, 50, 50), buttonoff, myGUIStyle))
                  soundoff = false;
             if(musicoff == false)
              if(GUI.Button(new Rect(Screen.width - 100, 240, 50, 50), buttonon, myGUIStyle))
                  musicoff = true;
-            if(musicoff == isTrue)
+            if(musicoff)
              if(GUI.Button(new Rect(Screen.width - 100, 240, 50, 50), buttonoff, myGUIStyle))
                  musicoff = false;
             GUI.Box(new Rect(0, 0, Screen.width, Screen.height),"");
@@ -113,14 +111,14 @@ public class FloatingMonkeyOptions : MonoBehaviour
             if(soundoff == false)
              if(GUI.Button(new Rect(Screen.width - 100, 140, 50, 50), buttonon, myGUIStyle))
                  soundoff = true;
-            if(soundoff == isTrue)
+            if(soundoff)
              if(GUI.Button(new Rect(Screen.width - 100, 140, 50, 50), buttonoff, myGUIStyle))
                  soundoff = false;
             GUI.Button(new Rect(30, 250, 150, 41), musicbutton, myGUIStyle);
             if(musicoff == false)
              if(GUI.Button(new Rect(Screen.width - 100, 240, 50, 50), buttonon, myGUIStyle))
                  musicoff = true;
-            if(musicoff == isTrue)
+            if(musicoff)
              if(GUI.Button(new Rect(Screen.width - 100, 240, 50, 50), buttonoff, myGUIStyle))
                  musicoff = false;
             if(GUI.Button(new Rect(Screen.width/2 - 75, Screen.height/2 + 40, 150, 75), closebtn, myGUIStyle))
@@ -134,7 +132,6 @@ public class FloatingMonkeyOptions : MonoBehaviour
     }
 
     public virtual void FixedUpdate () {
-        bool isTrue = true;
 
         // Mac related
         if (Input.GetKey(KeyCode.UpArrow))
@@ -185,7 +182,7 @@ public class FloatingMonkeyOptions : MonoBehaviour
         // Escape closes overlays first, and quits only when none is open. Each acts on the tick
         // the key goes down, so one press, however long, does one of them.
         if (Input.GetKey(KeyCode.Escape) && !escapeHeld){
-            if(showcreditsmain == isTrue || showoptionsmain == isTrue){
+            if(showcreditsmain || showoptionsmain){
                 showcreditsmain = false;
                 showoptionsmain = false;
             }else

@@ -53,7 +53,6 @@ public class GameOverScreenWelvavel : UnityEngine.MonoBehaviour
   public string secretKey = "YOUR_SECRET_KEY";
   public virtual void OnGUI()
   {
-    string accessToken = FacebookAndroid.getAccessToken();
     bool isLoggedInStatus = FacebookAndroid.isSessionValid();
     bool isTwitterLoggedIn = TwitterAndroid.isLoggedIn();
     UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width - 300, UnityEngine.Screen.height / 2 - 96, 256F, 64F), this.feetfallen.ToString(), this.myOtherGUI);
@@ -203,7 +202,6 @@ public class GameOverScreenWelvavel : UnityEngine.MonoBehaviour
   
   public virtual void facebookShare()
   {
-    string accessToken = FacebookAndroid.getAccessToken();
     FacebookAndroid.init("YOUR_FACEBOOK_APP_ID");
     if((!FacebookAndroid.isSessionValid()))
     {
@@ -221,7 +219,6 @@ public class GameOverScreenWelvavel : UnityEngine.MonoBehaviour
   public virtual void facebooklogedIn()
   {
     this.fbloggedin = false;
-    string accessToken = FacebookAndroid.getAccessToken();
     bool isLoggedInStatus = FacebookAndroid.isSessionValid();
     if(isLoggedInStatus)
     {
@@ -250,12 +247,8 @@ public class GameOverScreenWelvavel : UnityEngine.MonoBehaviour
   
   public virtual System.Collections.IEnumerator postfacebookmessage()
   {
-    string token = FacebookAndroid.getAccessToken();
     this.fbmesgsent = true;
     yield return new UnityEngine.WaitForSeconds(2);
     FacebookAndroid.showPostMessageDialogWithOptions("http://apps.facebook.com/monkeydropnpop/", "Monkey Drop N Pop", "http://www.gamesite.example/game/logo.png", "Check out my score on Monkey Drop N Pop : Feet Fallen:" + this.feetfallen + ", Coins Collected:" + this.coinscollected + ", Total Score:" + this.totalScore);
   }
-  
-  public virtual void Main()
-  {}
 }

@@ -9,7 +9,6 @@ public static class FacebookAndroid
 	public static readonly List<string> posts = new List<string>();
 	public static void init(string appId) { }
 	public static bool isSessionValid() => signedIn;
-	public static string getAccessToken() => signedIn ? "facebook-session-token" : string.Empty;
 	public static void loginWithRequestedPermissions(string[] permissions) => signedIn = true;
 	public static void showPostMessageDialogWithOptions(string link, string linkName, string linkToImage, string caption)
 	{
