@@ -203,8 +203,8 @@ public class CorePingDongScript : MonoBehaviour {
 				if(skelDelay == 0){
 					reLoadCounter -=2;
 					if(reLoadCounter == 0){
-						GameObject thing=(GameObject)Instantiate(thePoof, gameObject.transform.position, gameObject.transform.rotation);
-						Destroy(thing, 1);
+						GameObject poof=(GameObject)Instantiate(thePoof, gameObject.transform.position, gameObject.transform.rotation);
+						Destroy(poof, 1);
 					}
 				} else skelDelay -=1;
 			}else

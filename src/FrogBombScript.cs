@@ -129,41 +129,41 @@ public class FrogBombScript : MonoBehaviour {
 			monkeyObject.SendMessage ("MinusLife", 10);
 			monkeyObject.SendMessage ("KCountdown");
 			
-			GameObject flippy;
+			GameObject explosion;
 			// The explosion faces the camera; transformExplosion adds a fixed turn for sprites
 			// authored lying flat.
-			flippy = (GameObject)Instantiate (myExplosionObject, transform.position, Camera.main.transform.rotation);
+			explosion = (GameObject)Instantiate (myExplosionObject, transform.position, Camera.main.transform.rotation);
 			if (transformExplosion == true) {
-				flippy.transform.Rotate (90, 180, 0);
+				explosion.transform.Rotate (90, 180, 0);
 			}
-			Destroy (flippy, explosionLifeSpan);
+			Destroy (explosion, explosionLifeSpan);
 			
 			
-			GameObject Root;
-			Root = GameObject.Find ("Root");
+			GameObject bodyPart;
+			bodyPart = GameObject.Find ("Root");
 			// The frog is aimed at each limb in turn so its forward vector pushes that limb away
 			// from the frog, knocking the ragdoll back.
-			transform.LookAt (Root.transform.position);
-			Root.rigidbody.AddForce (gameObject.transform.forward * 7000, ForceMode.Force);
+			transform.LookAt (bodyPart.transform.position);
+			bodyPart.rigidbody.AddForce (gameObject.transform.forward * 7000, ForceMode.Force);
 			
 			
-			Root = GameObject.Find ("LShin");
-			transform.LookAt (Root.transform.position);
-			Root.rigidbody.AddForce (gameObject.transform.forward * 7000, ForceMode.Force);
+			bodyPart = GameObject.Find ("LShin");
+			transform.LookAt (bodyPart.transform.position);
+			bodyPart.rigidbody.AddForce (gameObject.transform.forward * 7000, ForceMode.Force);
 			
-			Root = GameObject.Find ("RShin");
-			transform.LookAt (Root.transform.position);
-			Root.rigidbody.AddForce (gameObject.transform.forward * 7000, ForceMode.Force);
-			
-			
-			Root = GameObject.Find ("LUpperArm");
-			transform.LookAt (Root.transform.position);
-			Root.rigidbody.AddForce (gameObject.transform.forward * 7000, ForceMode.Force);
+			bodyPart = GameObject.Find ("RShin");
+			transform.LookAt (bodyPart.transform.position);
+			bodyPart.rigidbody.AddForce (gameObject.transform.forward * 7000, ForceMode.Force);
 			
 			
-			Root = GameObject.Find ("RUpperArm");
-			transform.LookAt (Root.transform.position);
-			Root.rigidbody.AddForce (gameObject.transform.forward * 7000, ForceMode.Force);
+			bodyPart = GameObject.Find ("LUpperArm");
+			transform.LookAt (bodyPart.transform.position);
+			bodyPart.rigidbody.AddForce (gameObject.transform.forward * 7000, ForceMode.Force);
+			
+			
+			bodyPart = GameObject.Find ("RUpperArm");
+			transform.LookAt (bodyPart.transform.position);
+			bodyPart.rigidbody.AddForce (gameObject.transform.forward * 7000, ForceMode.Force);
 			
 			// After the hit the frog respawns using the last looked-up body part (RUpperArm) as
 			// its reference, with the same lane offsets as above.
@@ -171,11 +171,11 @@ public class FrogBombScript : MonoBehaviour {
 				
 				float stuff;
 				Vector3 temp;
-				stuff = UnityEngine.Random.Range (-5, 5) + Root.transform.position.x;
+				stuff = UnityEngine.Random.Range (-5, 5) + bodyPart.transform.position.x;
 				temp = gameObject.transform.position;
 				temp.x = stuff;
 				gameObject.transform.position = temp;
-				stuff = Root.transform.position.y - UnityEngine.Random.Range (8, 25);
+				stuff = bodyPart.transform.position.y - UnityEngine.Random.Range (8, 25);
 				temp = gameObject.transform.position;
 				temp.y = stuff;
 				gameObject.transform.position = temp;
@@ -189,11 +189,11 @@ public class FrogBombScript : MonoBehaviour {
 				
 				float stuff;
 				Vector3 temp;
-				stuff = UnityEngine.Random.Range (-20, -10) + Root.transform.position.x;
+				stuff = UnityEngine.Random.Range (-20, -10) + bodyPart.transform.position.x;
 				temp = gameObject.transform.position;
 				temp.x = stuff;
 				gameObject.transform.position = temp;
-				stuff = Root.transform.position.y - UnityEngine.Random.Range (-5, 15);
+				stuff = bodyPart.transform.position.y - UnityEngine.Random.Range (-5, 15);
 				temp = gameObject.transform.position;
 				temp.y = stuff;
 				gameObject.transform.position = temp;
@@ -207,11 +207,11 @@ public class FrogBombScript : MonoBehaviour {
 				
 				float stuff;
 				Vector3 temp;
-				stuff = UnityEngine.Random.Range (10, 20) + Root.transform.position.x;
+				stuff = UnityEngine.Random.Range (10, 20) + bodyPart.transform.position.x;
 				temp = gameObject.transform.position;
 				temp.x = stuff;
 				gameObject.transform.position = temp;
-				stuff = Root.transform.position.y - UnityEngine.Random.Range (-5, 15);
+				stuff = bodyPart.transform.position.y - UnityEngine.Random.Range (-5, 15);
 				temp = gameObject.transform.position;
 				temp.y = stuff;
 				gameObject.transform.position = temp;
